@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.Collections;
+
+public class BattleFieldRandom : MonoBehaviour {
+	public UIWidget[] myRandom = new UIWidget[10];
+
+	/// <summary>
+	/// Waits until the battle field reports ready, polling every 0.1 s.
+	/// </summary>
+	IEnumerator Start(){
+		while(BattleFieldHandler.myBattleField.isReady == false)
+			yield return new WaitForSeconds(0.1f);
+
+		LoadData();
+	}
+
+	void LoadData(){
+		//Set false first
+		for(int i=0;i<10;i++){
+			if(myRandom[i] != null)
+			myRandom[i].gameObject.SetActive(false);
+		}
+
+		if(BattleFieldHandler._isStoryMode){
+			if(myRandom[0] != null)
+			myRandom[0].gameObject.SetActive(true);
+		}
+		else{
+			// Counts leading non-null entries; the first null ends the set, so later slots are
+			// never chosen.
+			int randomNumber = 0;
+			for(;randomNumber<10;randomNumber++){
+				if(myRandom[randomNumber] == null)
+					break;
+			}
+			if(randomNumber != 0){
+				// With 3 variants, a roll of 0..99 mod 3 picks index 0, 1 or 2.
+				int finalNumber = Random.Range(0,100)%randomNumber;
+				myRandom[finalNumber].gameObject.SetActive(true);
+			}
+		}
+	}
+}
