@@ -1,0 +1,116 @@
+// Stand-in for NGUI's controls (UIProgressBar, UISlider, UIToggle, UIInput), UISpriteAnimation and
+// UICamera: they hold the value the game sets; a progress bar or toggle whose value changes runs
+// its onChange delegates with `current` pointing at it, as NGUI does. Nothing is drawn or touched.
+// Written for this project from the game's call sites; see README.md.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIProgressBar : MonoBehaviour
+{
+	/// <summary>The bar whose onChange delegates are running.</summary>
+	public static UIProgressBar current;
+
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	[SerializeField] float m_value = 1f;
+
+	/// <summary>0 to 1; a different value runs onChange.</summary>
+	public float value
+	{
+		get { return m_value; }
+		set
+		{
+			float v = Mathf.Clamp01(value);
+			if (v == m_value) return;
+			m_value = v;
+			UIProgressBar before = current;
+			current = this;
+			try { EventDelegate.Execute(onChange); }
+			finally { current = before; }
+		}
+	}
+}
+
+public class UISlider : UIProgressBar
+{
+}
+
+public class UIToggle : MonoBehaviour
+{
+	/// <summary>The toggle whose onChange delegates are running.</summary>
+	public static UIToggle current;
+
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
+	[SerializeField] bool m_value;
+
+	/// <summary>Checked or not; a different value runs onChange.</summary>
+	public bool value
+	{
+		get { return m_value; }
+		set
+		{
+			if (value == m_value) return;
+			m_value = value;
+			UIToggle before = current;
+			current = this;
+			try { EventDelegate.Execute(onChange); }
+			finally { current = before; }
+		}
+	}
+}
+
+public class UIInput : MonoBehaviour
+{
+	[SerializeField] string m_value = "";
+
+	/// <summary>The text typed in (set by a test or the host; nobody types here).</summary>
+	public string value
+	{
+		get { return m_value; }
+		set { m_value = value ?? ""; }
+	}
+}
+
+/// <summary>Flips a sprite through the frames named namePrefix...; here it only keeps its state.</summary>
+public class UISpriteAnimation : MonoBehaviour
+{
+	public int framesPerSecond = 30;
+	public bool loop = true;
+
+	[SerializeField] string m_namePrefix = "";
+	[System.NonSerialized] bool m_playing = true;
+
+	public string namePrefix
+	{
+		get { return m_namePrefix; }
+		set
+		{
+			if (m_namePrefix == value) return;
+			m_namePrefix = value ?? "";
+			ResetToBeginning();
+		}
+	}
+
+	/// <summary>Playing while enabled in an active object, unless paused.</summary>
+	public bool isPlaying { get { return m_playing && isActiveAndEnabled; } }
+
+	public void Play() { m_playing = true; }
+
+	public void Pause() { m_playing = false; }
+
+	public void ResetToBeginning() { m_playing = true; }
+}
+
+/// <summary>The UI's camera; the host sends the touch messages (OnClick, OnPress, ...) itself.</summary>
+public class UICamera : MonoBehaviour
+{
+	/// <summary>The camera that draws the UI: one that lives outside the scene.</summary>
+	public static Camera currentCamera = MakeCamera();
+
+	static Camera MakeCamera()
+	{
+		GameObject go = new GameObject("UI Camera", false);
+		return go.AddComponent<Camera>();
+	}
+}
