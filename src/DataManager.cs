@@ -236,9 +236,8 @@ public static class DataManager
 					newString += "[00FF00]" +
 								 EmotionReader.Data[System.Convert.ToInt32( tmpString.Substring( index + 8, 1 ) )]._emotionString +
 								 "[-]";
-					// Steps past only nine of the ten chars, so the closing bracket is also copied
-					// as plain text.
-					index += 9 - 1;
+					// skip keyword "[faceid:*]"
+					index += 10 - 1;
 					continue;
 				}
 				else if( ( index + 11 ) <= end && tmpString.Substring( index, 8 ) == "[faceid:" &&
@@ -247,9 +246,8 @@ public static class DataManager
 					newString += "[00FF00]" +
 								 EmotionReader.Data[System.Convert.ToInt32( tmpString.Substring( index + 8, 2 ) )]._emotionString +
 								 "[-]";
-					// Likewise stops one short of the eleven chars, so the closing bracket is also
-					// copied.
-					index += 10 - 1;
+					// skip keyword "[faceid:**]"
+					index += 11 - 1;
 					continue;
 				}
 #endregion

@@ -12,7 +12,7 @@ public static class EnumDefine {
 	public enum BattleFieldState {Introduction,Story_OP,PreView,PickUp,Battle,Story_ED,BattleResultWin,BattleResultLose}
 	
 	//MonsterMoveState
-	public enum MoveState {Null, overWrite, backToStart}
+	public enum MoveState {Null, overWrite, backToStart, auto}
 	
 	//StageType
 	public enum StageType {Normal, Boss, Treasure}
@@ -27,11 +27,14 @@ public static class EnumDefine {
 	public enum ThreeStarType {HP, BallUse, KillMonster, Accuracy, CriticalTimes,TimeLeft
 		, DestroyObject, Bounce, BanHero, TreasureOpen, Star , Win}
 	
+	//ThreeStar win condition (text 86 + value)
+	public static class ThreeStar {public const int KillAllMonster = 0; public const int KillBoss = 1;}
+	
 	//TrapDropType
 	public enum TrapDropType {Small, Large, Nothing}
 	
 	//StrengthenMode
-	public enum StrengthenMode {Normal,Advance, Ultimate}
+	public enum StrengthenMode {Forge,Advance, Ultimate}
 	
 	//MoveMode
 	public enum MoveMode {Stay, Walk_BackAndForth, Walk_Cycle, Jump_BackAndForth, Jump_Cycle, Teleport_Random, Ghost_Random}

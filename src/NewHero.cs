@@ -65,15 +65,15 @@ public class NewHero : MonoBehaviour
 	}
 
 	/// <summary>
-	/// heroInfo is fetched for the previous targetHeroID before the new ID is assigned, and
-	/// LoadData then points the same object at the new ID.
+	/// The new hero's own HeroInfo gets evolve 1 (owned) and is saved, then reloaded for the
+	/// panel.
 	/// </summary>
 	public void LoadData(int tmpHeroID)
 	{
 		PlayerInfo playerInfo = DataManager.playerInfo;
+		this.targetHeroID = tmpHeroID;
 		HeroInfo heroInfo = playerInfo.GetHeroInfo(this.targetHeroID);
 		SoundHandler.PlaySystemSound("1026_NewHero", 1f, 1f);
-		this.targetHeroID = tmpHeroID;
 		// Sets evolve to 1 and saves before loading, so the body and ball sprites use the _1
 		// frame.
 		heroInfo.SetEvolve(1);

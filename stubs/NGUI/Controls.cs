@@ -73,6 +73,7 @@ public class UIInput : MonoBehaviour
 }
 
 /// <summary>Flips a sprite through the frames named namePrefix...; here it only keeps its state.</summary>
+[RequireComponent(typeof(UISprite))]
 public class UISpriteAnimation : MonoBehaviour
 {
 	public int framesPerSecond = 30;

@@ -48,7 +48,8 @@ namespace UnityEngine
 			RemoveRoot(go.transform.root.gameObject);
 		}
 
-		internal static void Print(string line)
+		/// <summary>Prints a line of the game's output and keeps it in Log.</summary>
+		public static void Print(string line)
 		{
 			Log.Add(line);
 			if (PrintLog) Console.WriteLine(line);
@@ -258,13 +259,13 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- the frame
 
-		/// <summary>Runs one frame: time, contacts, Start, Update, coroutines, destruction, level load.</summary>
+		/// <summary>Runs one frame: time, Start, contacts, Update, coroutines, destruction, level load.</summary>
 		public static void Step()
 		{
 			Time.Advance(FrameStep);
 			Input.BeginFrame();
-			Physics2D.Contacts(s_roots);
 			foreach (Behaviour b in Live()) if (!b.m_started && b.isActiveAndEnabled) { b.m_started = true; Messages.Call(b, "Start"); }
+			Physics2D.Contacts(s_roots);
 			foreach (Behaviour b in Live()) if (b.m_started && b.isActiveAndEnabled) Messages.Call(b, "Update");
 			Coroutines.Resume();
 			foreach (Behaviour b in Live()) if (b.m_started && b.isActiveAndEnabled) Messages.Call(b, "LateUpdate");

@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine's scene files: a recipe adds root components and each of their
-// unassigned public object fields is filled as a scene would have done: with the scene's existing
-// object of a game class, else with a new child named after the field (a collider goes on the
-// object itself, a tween waits to be played); a prefab field gets a template outside the scene that lives only when cloned.
+// unassigned public object fields is filled as a scene would have done: with an object of a game
+// class that the recipe itself added (so panels that point at one another share it), else with a
+// new child named after the field (a collider goes on the
+// object itself, a tween waits to be played, each slot of an array gets its own child); a prefab
+// field gets a template outside the scene that lives only when cloned.
 // Written for this project; see README.md.
 using System;
 using System.Collections.Generic;
@@ -14,7 +16,11 @@ namespace UnityEngine
 		/// <summary>More prefab fields than the naming rule finds, as "Type.field".</summary>
 		public static readonly HashSet<string> PrefabFields = new HashSet<string>();
 
+		/// <summary>Fields that the scene leaves empty because the code fills them, as "Type.field".</summary>
+		public static readonly HashSet<string> LeaveEmpty = new HashSet<string>();
+
 		static readonly Assembly s_stubs = typeof(Object).Assembly;
+		static readonly List<Component> s_listed = new List<Component>();
 
 		public static bool IsPrefabField(FieldInfo f)
 		{
@@ -32,10 +38,31 @@ namespace UnityEngine
 			{
 				GameObject go = new GameObject(type.Name);
 				made = go.AddComponent(type);
+				s_listed.Add(made);
 				Wire(made, null, 0);
 				if (parent != null) go.transform.SetParent(parent, false);
 			});
 			return made;
+		}
+
+		/// <summary>Adds a component to an object of a scene being built and wires its fields.</summary>
+		public static T AddTo<T>(GameObject go) where T : Component
+		{
+			T made = null;
+			Engine.Build(() =>
+			{
+				made = (T)(go.GetComponent(typeof(T)) ?? go.AddComponent(typeof(T)));
+				s_listed.Add(made);
+				Wire(made, null, 0);
+			});
+			return made;
+		}
+
+		/// <summary>Lets other objects' fields share a component that the wiring made.</summary>
+		public static T Share<T>(T component) where T : Component
+		{
+			s_listed.Add(component);
+			return component;
 		}
 
 		/// <summary>A template object (a prefab) with the component, its fields wired inside it.</summary>
@@ -61,7 +88,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in owner.GetType().GetFields(flags))
 			{
 				if (f.IsInitOnly || f.IsNotSerialized || f.IsDefined(typeof(HideInInspector), false)) continue;
-				if (f.DeclaringType.Assembly == s_stubs) continue;
+				if (f.DeclaringType.Assembly == s_stubs || LeaveEmpty.Contains(f.DeclaringType.Name + "." + f.Name)) continue;
 				Type ft = f.FieldType;
 				if (ft.IsArray)
 				{
@@ -71,13 +98,13 @@ namespace UnityEngine
 					for (int i = 0; i < array.Length; i++)
 					{
 						Object current = array.GetValue(i) as Object;
-						if (current == null) array.SetValue(Fill(owner, f, et, f.Name + i, template, depth), i);
+						if (current == null) array.SetValue(Fill(owner, f, et, f.Name + i, template, depth, false), i);
 					}
 					continue;
 				}
 				if (!Fillable(ft)) continue;
 				Object value = f.GetValue(owner) as Object;
-				if (value == null) f.SetValue(owner, Fill(owner, f, ft, f.Name, template, depth));
+				if (value == null) f.SetValue(owner, Fill(owner, f, ft, f.Name, template, depth, true));
 			}
 		}
 
@@ -86,7 +113,7 @@ namespace UnityEngine
 			return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) && !t.IsAbstract;
 		}
 
-		static Object Fill(Component owner, FieldInfo f, Type type, string name, GameObject template, int depth)
+		static Object Fill(Component owner, FieldInfo f, Type type, string name, GameObject template, int depth, bool shared)
 		{
 			bool prefab = IsPrefabField(f);
 			if (prefab)
@@ -107,7 +134,7 @@ namespace UnityEngine
 			}
 			if (typeof(Collider2D).IsAssignableFrom(type) || typeof(Collider).IsAssignableFrom(type) || type == typeof(Rigidbody2D))
 				return owner.GetComponent(type) ?? owner.gameObject.AddComponent(type);
-			if (type.Assembly != s_stubs && type != typeof(GameObject))
+			if (shared && type.Assembly != s_stubs && type != typeof(GameObject))
 			{
 				Component existing = FindExisting(type, template);
 				if (existing != null) return existing;
@@ -123,28 +150,12 @@ namespace UnityEngine
 			return c;
 		}
 
+		/// <summary>In a template, its own root object; in the scene, what the recipe added.</summary>
 		static Component FindExisting(Type type, GameObject template)
 		{
-			if (template != null) return FindIn(template, type);
-			foreach (GameObject root in Engine.Roots)
-			{
-				Component c = FindIn(root, type);
-				if (c != null) return c;
-			}
-			return null;
-		}
-
-		static Component FindIn(GameObject go, Type type)
-		{
-			if (go.m_destroyed) return null;
-			foreach (Component c in go.m_components)
-				if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
-			foreach (Transform child in go.transform.m_children)
-			{
-				Component c = FindIn(child.m_gameObject, type);
-				if (c != null) return c;
-			}
-			return null;
+			if (template != null) return template.GetComponent(type);
+			s_listed.RemoveAll(c => c == null);
+			return s_listed.Find(c => type.IsInstanceOfType(c));
 		}
 	}
 }

@@ -211,7 +211,7 @@ namespace UnityEngine
 					: pair.Value is int ? ((int)pair.Value).ToString(CultureInfo.InvariantCulture) : Escape((string)pair.Value);
 				sb.Append(Escape(pair.Key)).Append('\t').Append(type).Append('\t').Append(value).Append('\n');
 			}
-			File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
+			File.WriteAllText(FilePath, sb.ToString(), new UTF8Encoding(false));
 		}
 
 		public static int GetInt(string key) { return GetInt(key, 0); }

@@ -15,10 +15,29 @@ static class TestEnv
 		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "GameTests-PlayerPrefs.txt");
 	}
 
+	/// <summary>A clean engine with no saved progress.</summary>
 	public static void Fresh()
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		if (File.Exists(PlayerPrefs.FilePath)) File.Delete(PlayerPrefs.FilePath);
 		Engine.Reset();
+		Engine.SystemLanguage = SystemLanguage.English;
 	}
+
+	/// <summary>A new player's game as the host registers it, with the data loaded.</summary>
+	public static void NewGame()
+	{
+		Fresh();
+		Recipes.Register();
+		DataManager.LoadData(true);
+	}
+
+	/// <summary>Runs host command lines, as a player's input.</summary>
+	public static void Play(params string[] lines)
+	{
+		foreach (string line in lines) Commands.Run(line);
+	}
+
+	/// <summary>The labels that `show` prints, as "path: text".</summary>
+	public static string Screen() { return string.Join("\n", Commands.Screenshot()); }
 }

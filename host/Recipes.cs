@@ -1,0 +1,149 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The scene recipes, the stand-in for the game's scene files: each lists the root components of
+/// a level and where the panels sit; SceneBuilder's wiring fills the rest.
+/// </summary>
+public static class Recipes
+{
+	/// <summary>The first scene of the build; the code never names it.</summary>
+	public const string Title = "Title";
+	public const string Menu = "Lite_Menu";
+
+	/// <summary>Fields that the code only clones, beyond those named original... / myOriginal....</summary>
+	static readonly string[] s_prefabFields =
+	{
+		"DataCenter.mySceneManager", "DataCenter.mySystemManager", "DataCenter.myTutorial_Touch",
+		"DataCenter.myTutorial_Shake", "DataCenter.myTutorial_Tip",
+		"SystemManager.systemDialog", "SystemManager.stageUnlockPanel",
+		"Hole.origonalObjectDamage", "Lamp.myBlue", "Lamp.myGreen", "Lamp.myPurple", "Lamp.myRed",
+	};
+
+	/// <summary>Array fields that the code fills with its own clones.</summary>
+	static readonly string[] s_runtimeFields =
+	{
+		"SystemMessage.MySystemMessage", "Story.myCharacter", "Story.myDialog", "Lava.myBubble",
+		"AI_0014.myMonster", "PickUp.myPick_HeadIcon",
+	};
+
+	public static void Register()
+	{
+		SceneBuilder.PrefabFields.UnionWith(s_prefabFields);
+		SceneBuilder.LeaveEmpty.UnionWith(s_runtimeFields);
+		Engine.RegisterScene(Title, BuildTitle);
+		Engine.RegisterScene(Menu, BuildMenu);
+	}
+
+	static DataCenter AddDataCenter(DataCenter.Type type)
+	{
+		DataCenter dataCenter = SceneBuilder.Add<DataCenter>();
+		dataCenter.myType = type;
+		return dataCenter;
+	}
+
+	static void BuildTitle()
+	{
+		AddDataCenter(DataCenter.Type.Rest);
+		Loby_Background background = SceneBuilder.Add<Loby_Background>();
+		background.Logo.gameObject.SetActive(false);
+		background.myStart.SetActive(false);
+		SceneBuilder.Add<LobyTopBar>();
+	}
+
+	static void BuildMenu()
+	{
+		AddDataCenter(DataCenter.Type.Rest);
+		MainMenuPage main = SceneBuilder.Add<MainMenuPage>();
+		SceneBuilder.Add<CommonPanel>();
+		MenuManager menu = SceneBuilder.Add<MenuManager>();
+		SceneBuilder.Add<TogglePanel>();
+		SceneBuilder.Add<TopTitlePanel>();
+		MenuVillage(main.villageSheet.transform);
+		MenuChapter(main.chapterSheet.transform, menu.stageChoosePage);
+		MenuHero(main.heroSheet.transform, menu.heroPage);
+		MenuStory(main.storySheet.transform, menu.storyPage);
+		MenuStore(main.storeSheet.transform);
+		MenuTutorial(main.tutorialSheet.transform);
+		MenuSetting(main.settingSheet.transform);
+		foreach (UIWidget sheet in new UIWidget[] { main.chapterSheet, main.heroSheet, main.storySheet, main.storeSheet, main.tutorialSheet, main.settingSheet })
+			sheet.gameObject.SetActive(false);
+		menu.stageChoosePage.gameObject.SetActive(false);
+		menu.heroPage.gameObject.SetActive(false);
+		menu.storyPage.gameObject.SetActive(false);
+	}
+
+	/// <summary>A list's cell prefab: in the scene beside its list (inactive) when it points at scene objects.</summary>
+	static T Cell<T>(ContainerFill list, bool inScene) where T : ContainerFillChild
+	{
+		T cell = inScene ? SceneBuilder.Add<T>(list.transform) : SceneBuilder.Template<T>(typeof(T).Name);
+		cell.gameObject.SetActive(false);
+		list.originalChild = cell;
+		return cell;
+	}
+
+	static void MenuVillage(Transform sheet)
+	{
+		MainPanel panel = SceneBuilder.Add<MainPanel>(sheet);
+		SceneBuilder.AddTo<DecorationHero_Ice>(panel.ice);
+		SceneBuilder.AddTo<DecorationHero_Green>(panel.green);
+		SceneBuilder.AddTo<DecorationHero_Cat>(panel.cat);
+		SceneBuilder.AddTo<DecorationHero_Thief>(panel.thief);
+		SceneBuilder.AddTo<DecorationHero_Hero>(panel.hero);
+		SceneBuilder.AddTo<DecorationHero_Fire>(panel.fire);
+		panel.bahaPanel.gameObject.SetActive(false);
+		panel.gameCenterContent.gameObject.SetActive(false);
+		SceneBuilder.AddTo<GameWebView>(panel.bahaPanel.gameObject);
+		SceneBuilder.Add<House>(sheet);
+	}
+
+	static void MenuChapter(Transform sheet, StageChoosePage page)
+	{
+		ChapterPanel chapters = SceneBuilder.Add<ChapterPanel>(sheet);
+		Cell<ChapterItem>(chapters.m_grid, false);
+		StagePanel stages = SceneBuilder.Share(page.stagePanel);
+		stages.grid.childCount = 25;
+		stages.tweenRadial = stages.backgroundTexture.gameObject.AddComponent<RSTweenRadial>();
+		stages.tweenRadial.enabled = false;
+		Cell<StageItem>(stages.grid, true);
+	}
+
+	static void MenuHero(Transform sheet, HeroPage page)
+	{
+		HeroSelectPanel heroes = SceneBuilder.Add<HeroSelectPanel>(sheet);
+		Cell<HeroSelectIcon>(heroes.grid, true);
+		for (int i = 0; i < 3; i++) SceneBuilder.Add<HeroViewAnchor>(page.dragHeroControel.transform);
+		page.dragHeroControel.onDragFinish.Add(new EventDelegate(page, "OnDragFinish"));
+	}
+
+	static void MenuStory(Transform sheet, StoryPage page)
+	{
+		StoryPanel stories = SceneBuilder.Add<StoryPanel>(sheet);
+		Cell<StoryItem>(stories.grid, false);
+		for (int i = 0; i < 3; i++) SceneBuilder.Add<PictrueContent>(page.dragViewControl.transform);
+		page.dragViewControl.onDragFinish.Add(new EventDelegate(page, "OnDragFinish"));
+	}
+
+	static void MenuStore(Transform sheet)
+	{
+		BuyConfirmDialog dialog = SceneBuilder.Add<BuyConfirmDialog>(sheet);
+		dialog.gameObject.SetActive(false);
+		StorePanel store = SceneBuilder.Add<StorePanel>(sheet);
+		Cell<StoreItem>(store.table, true);
+	}
+
+	static void MenuTutorial(Transform sheet)
+	{
+		TutorialPanel tutorials = SceneBuilder.Add<TutorialPanel>(sheet);
+		Cell<TutorialItem>(tutorials.table, true).table = tutorials.table;
+	}
+
+	static void MenuSetting(Transform sheet)
+	{
+		SettingPanel settings = SceneBuilder.Add<SettingPanel>(sheet);
+		SceneBuilder.AddTo<LanguageDialog>(settings.languageObject);
+		SceneBuilder.AddTo<CreditView>(settings.creditView);
+		settings.languageObject.SetActive(false);
+		settings.creditView.SetActive(false);
+	}
+}

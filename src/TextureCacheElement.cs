@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A texture already loaded.
+/// </summary>
+public class TextureCacheElement : CacheElement
+{
+	public Texture2D texture;
+}
