@@ -12,7 +12,7 @@ static class TestEnv
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Engine.PrintLog = false;
-		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "GameTests-PlayerPrefs.txt");
+		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "GameTests-PlayerPrefs-" + System.Environment.ProcessId + ".txt");
 	}
 
 	/// <summary>A clean engine with no saved progress.</summary>
