@@ -39,6 +39,8 @@ public static class Recipes
 	{
 		DataCenter dataCenter = SceneBuilder.Add<DataCenter>();
 		dataCenter.myType = type;
+		// The toast prefab is a label.
+		dataCenter.mySystemManager.originalSystemMessage.originalSystemMessageLabel.AddComponent<UILabel>();
 		return dataCenter;
 	}
 
@@ -127,6 +129,7 @@ public static class Recipes
 	static void MenuStore(Transform sheet)
 	{
 		BuyConfirmDialog dialog = SceneBuilder.Add<BuyConfirmDialog>(sheet);
+		dialog.titleLabelAdjuster.stringID = 5100;
 		dialog.gameObject.SetActive(false);
 		StorePanel store = SceneBuilder.Add<StorePanel>(sheet);
 		Cell<StoreItem>(store.table, true);

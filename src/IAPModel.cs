@@ -4,12 +4,15 @@ using UnityEngine;
 using VoxelBusters.NativePlugins;
 
 /// <summary>
-/// In-app purchases for the store, reported through events. No billing service is connected yet:
-/// no product is ever loaded, a purchase fails and a restore fails.
+/// In-app purchases for the store, over the plugin's billing (NPBinding.Billing). The answers come
+/// back through the events: panels add their handlers on enable and remove them on disable.
 /// </summary>
 public class IAPModel
 {
 	private static IAPModel _instance;
+
+	// The products the billing service has answered with, by product id.
+	private Dictionary<string, BillingProduct> m_products = new Dictionary<string, BillingProduct>();
 
 	public event Action OnRequestForBillingProductsSuccess;
 	public event Action<string> OnBuyProductSuccess;
@@ -34,11 +37,23 @@ public class IAPModel
 	}
 
 	/// <summary>
-	/// Asks the store for the products' prices. Nothing answers yet, so no product is kept.
+	/// Asks the billing service for the products' prices; the answered products are kept.
 	/// </summary>
 	public void RequestForBillingProducts(BillingProduct[] products)
 	{
-		Debug.Log(string.Format("[IAP] RequestForBillingProducts ({0}): no billing service.", products.Length));
+		NPBinding.Billing.RequestForBillingProducts(products, OnRequestFinished);
+	}
+
+	private void OnRequestFinished(BillingProduct[] products)
+	{
+		foreach (BillingProduct product in products)
+		{
+			m_products[product.ProductIdentifier] = product;
+		}
+		if (OnRequestForBillingProductsSuccess != null)
+		{
+			OnRequestForBillingProductsSuccess();
+		}
 	}
 
 	/// <summary>
@@ -46,12 +61,27 @@ public class IAPModel
 	/// </summary>
 	public BillingProduct GetBillingProduct(string productId)
 	{
-		return null;
+		BillingProduct product;
+		m_products.TryGetValue(productId, out product);
+		return product;
 	}
 
 	public void BuyProduct(string productId)
 	{
-		Debug.Log(string.Format("[IAP] BuyProduct {0}: no billing service.", productId));
+		NPBinding.Billing.BuyProduct(productId, OnBuyFinished);
+	}
+
+	private void OnBuyFinished(string productId, string error)
+	{
+		if (error == null)
+		{
+			if (OnBuyProductSuccess != null)
+			{
+				OnBuyProductSuccess(productId);
+			}
+			return;
+		}
+		Debug.Log(string.Format("[IAP] BuyProduct {0} failed: {1}", productId, error));
 		if (OnBuyProductFailed != null)
 		{
 			OnBuyProductFailed(productId);
@@ -60,10 +90,23 @@ public class IAPModel
 
 	public void RestorePurchases()
 	{
-		Debug.Log("[IAP] RestorePurchases: no billing service.");
+		NPBinding.Billing.RestorePurchases(OnRestoreFinished);
+	}
+
+	private void OnRestoreFinished(List<string> productIds, string error)
+	{
+		if (error == null)
+		{
+			if (OnRestorePurchasesSuccess != null)
+			{
+				OnRestorePurchasesSuccess(productIds);
+			}
+			return;
+		}
+		Debug.Log(string.Format("[IAP] RestorePurchases failed: {0}", error));
 		if (OnRestorePurchasesFailed != null)
 		{
-			OnRestorePurchasesFailed("no billing service");
+			OnRestorePurchasesFailed(error);
 		}
 	}
 }
