@@ -93,7 +93,7 @@ public static class Recipes
 		SceneBuilder.AddTo<DecorationHero_Fire>(panel.fire);
 		panel.bahaPanel.gameObject.SetActive(false);
 		panel.gameCenterContent.gameObject.SetActive(false);
-		SceneBuilder.AddTo<GameWebView>(panel.bahaPanel.gameObject);
+		SceneBuilder.AddTo<GameWebView>(panel.bahaPanel.gameObject).m_isSizedBySizeSprite = true;
 		SceneBuilder.Add<House>(sheet);
 	}
 
@@ -141,8 +141,32 @@ public static class Recipes
 	static void MenuSetting(Transform sheet)
 	{
 		SettingPanel settings = SceneBuilder.Add<SettingPanel>(sheet);
-		SceneBuilder.AddTo<LanguageDialog>(settings.languageObject);
-		SceneBuilder.AddTo<CreditView>(settings.creditView);
+		settings.musicSlider.onChange.Add(new EventDelegate(settings, "OnMusicChanged"));
+		settings.soundSlider.onChange.Add(new EventDelegate(settings, "OnSoundChanged"));
+		settings.effectToggle.onChange.Add(new EventDelegate(settings, "OnEffectChanged"));
+		// The dialog lists the four languages as one group of toggles, each item on its toggle.
+		LanguageDialog dialog = SceneBuilder.AddTo<LanguageDialog>(settings.languageObject);
+		dialog.OnEventDisable = new EventDelegate(settings, "OnLanguageDialogClose");
+		LanguageType[] languages = { LanguageType.Traditional, LanguageType.Simplified, LanguageType.English, LanguageType.Japan };
+		dialog.languageItems = new LanguageItem[languages.Length];
+		for (int i = 0; i < languages.Length; i++)
+		{
+			UIToggle toggle = SceneBuilder.Add<UIToggle>(dialog.transform);
+			toggle.gameObject.name = languages[i].ToString();
+			toggle.group = 1;
+			LanguageItem item = toggle.gameObject.AddComponent<LanguageItem>();
+			item.toggle = toggle;
+			item.type = languages[i];
+			SceneBuilder.AddTo<LanguageItem>(toggle.gameObject).label.text = new RSLanguage(languages[i]).GetLanguageDescription();
+			dialog.languageItems[i] = item;
+		}
+		// The credits roll in a clipped panel that the tween moves up.
+		CreditView credits = settings.creditView.AddComponent<CreditView>();
+		credits.scrollView = SceneBuilder.Add<UIPanel>(settings.creditView.transform);
+		credits.animeTweenPosition = credits.scrollView.gameObject.AddComponent<TweenPosition>();
+		credits.animeTweenPosition.enabled = false;
+		credits.creditTable = SceneBuilder.Add<TableFill>(credits.scrollView.transform);
+		Cell<CreditItem>(credits.creditTable, false);
 		settings.languageObject.SetActive(false);
 		settings.creditView.SetActive(false);
 	}

@@ -1,6 +1,7 @@
 // Stand-in for NGUI's controls (UIProgressBar, UISlider, UIToggle, UIInput), UISpriteAnimation and
 // UICamera: they hold the value the game sets; a progress bar or toggle whose value changes runs
-// its onChange delegates with `current` pointing at it, as NGUI does. Nothing is drawn or touched.
+// its onChange delegates with `current` pointing at it, as NGUI does; a tap flips a toggle (one of a
+// group turns the others off). Nothing is drawn.
 // Written for this project from the game's call sites; see README.md.
 using System.Collections.Generic;
 using UnityEngine;
@@ -42,6 +43,9 @@ public class UIToggle : MonoBehaviour
 
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
+	/// <summary>Toggles of one group (not 0) are radio buttons: one turned on turns the others off.</summary>
+	public int group;
+
 	[SerializeField] bool m_value;
 
 	/// <summary>Checked or not; a different value runs onChange.</summary>
@@ -52,11 +56,20 @@ public class UIToggle : MonoBehaviour
 		{
 			if (value == m_value) return;
 			m_value = value;
+			if (value && group != 0)
+				foreach (UIToggle other in Engine.Find<UIToggle>())
+					if (other != this && other.group == group) other.value = false;
 			UIToggle before = current;
 			current = this;
 			try { EventDelegate.Execute(onChange); }
 			finally { current = before; }
 		}
+	}
+
+	/// <summary>A tap flips it; the one that is on in a group stays on.</summary>
+	void OnClick()
+	{
+		if (enabled && !(m_value && group != 0)) value = !value;
 	}
 }
 
