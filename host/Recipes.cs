@@ -39,6 +39,8 @@ public static class Recipes
 	{
 		DataCenter dataCenter = SceneBuilder.Add<DataCenter>();
 		dataCenter.myType = type;
+		// The toast prefab's label (SystemMessage clones it and reads its UILabel).
+		dataCenter.mySystemManager.originalSystemMessage.originalSystemMessageLabel.AddComponent<UILabel>();
 		return dataCenter;
 	}
 

@@ -1,8 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The game services (sign-in, achievements, leaderboards). No game service is connected yet:
-/// nobody is ever signed in, and each call prints that.
+/// The game services (sign-in, achievements, leaderboards) through NPBinding.GameServices.
+/// Achievements and leaderboards go by their id on this platform, from GameServiceModel. A call
+/// the service refuses, e.g. while nobody is signed in, is logged and dropped: nothing is kept to
+/// send again.
 /// </summary>
 public class SelfGameService
 {
@@ -26,17 +28,17 @@ public class SelfGameService
 
 	public void UserAuthenticate()
 	{
-		Debug.Log("[GameService] UserAuthenticate: no game service, nobody is signed in.");
+		NPBinding.GameServices.LocalUser.Authenticate(error => OnAnswer("UserAuthenticate", error));
 	}
 
 	public void ShowAchievements()
 	{
-		Debug.Log("[GameService] ShowAchievements: nobody is signed in.");
+		NPBinding.GameServices.ShowAchievementsUI(error => OnAnswer("ShowAchievements", error));
 	}
 
 	public void ShowLeaderboards()
 	{
-		Debug.Log("[GameService] ShowLeaderboards: nobody is signed in.");
+		NPBinding.GameServices.ShowLeaderboardUI(error => OnAnswer("ShowLeaderboards", error));
 	}
 
 	/// <summary>
@@ -44,11 +46,24 @@ public class SelfGameService
 	/// </summary>
 	public void ReportProgress(AchievementType type, double progress)
 	{
-		Debug.Log(string.Format("[GameService] ReportProgress {0} {1}%: nobody is signed in.", type, progress));
+		NPBinding.GameServices.ReportProgress(GameServiceModel.Instance.GetAchievementId(type), progress,
+			error => OnAnswer("ReportProgress " + type, error));
 	}
 
 	public void ReportScore(LeaderboardType type, long score)
 	{
-		Debug.Log(string.Format("[GameService] ReportScore {0} {1}: nobody is signed in.", type, score));
+		NPBinding.GameServices.ReportScore(GameServiceModel.Instance.GetLeaderboardId(type), score,
+			error => OnAnswer("ReportScore " + type, error));
+	}
+
+	/// <summary>
+	/// Logs a call the service refused (error is null when it was done).
+	/// </summary>
+	private void OnAnswer(string call, string error)
+	{
+		if (error != null)
+		{
+			Debug.Log(string.Format("[GameService] {0}: {1}", call, error));
+		}
 	}
 }

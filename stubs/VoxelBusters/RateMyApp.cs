@@ -7,7 +7,7 @@ using UnityEngine;
 using VoxelBusters.NativePlugins;
 
 /// <summary>The plugin's entry point: its features.</summary>
-public static class NPBinding
+public static partial class NPBinding
 {
 	static readonly UtilityFeature s_utility = new UtilityFeature();
 
