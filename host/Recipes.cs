@@ -39,7 +39,7 @@ public static class Recipes
 	{
 		DataCenter dataCenter = SceneBuilder.Add<DataCenter>();
 		dataCenter.myType = type;
-		// The toast prefab is a label.
+		// The toast prefab's label (SystemMessage clones it and reads its UILabel).
 		dataCenter.mySystemManager.originalSystemMessage.originalSystemMessageLabel.AddComponent<UILabel>();
 		return dataCenter;
 	}
