@@ -39,6 +39,8 @@ public static class Recipes
 	{
 		DataCenter dataCenter = SceneBuilder.Add<DataCenter>();
 		dataCenter.myType = type;
+		// The toast prefab is a label.
+		SceneBuilder.AddTo<UILabel>(dataCenter.mySystemManager.originalSystemMessage.originalSystemMessageLabel);
 		return dataCenter;
 	}
 
@@ -58,7 +60,7 @@ public static class Recipes
 		SceneBuilder.Add<CommonPanel>();
 		MenuManager menu = SceneBuilder.Add<MenuManager>();
 		SceneBuilder.Add<TogglePanel>();
-		SceneBuilder.Add<TopTitlePanel>();
+		SceneBuilder.Add<TopTitlePanel>(main.transform);
 		MenuVillage(main.villageSheet.transform);
 		MenuChapter(main.chapterSheet.transform, menu.stageChoosePage);
 		MenuHero(main.heroSheet.transform, menu.heroPage);
@@ -100,8 +102,13 @@ public static class Recipes
 	static void MenuChapter(Transform sheet, StageChoosePage page)
 	{
 		ChapterPanel chapters = SceneBuilder.Add<ChapterPanel>(sheet);
-		Cell<ChapterItem>(chapters.m_grid, false);
+		ChapterItem item = Cell<ChapterItem>(chapters.m_grid, false);
 		StagePanel stages = SceneBuilder.Share(page.stagePanel);
+		// The lock's star count sits on the lock; the full-screen picture hides the game UI.
+		foreach (ChapterItem chapter in new[] { item, stages.chpaterItem })
+			chapter.lockStarNumber.transform.SetParent(chapter.lockStarWidget.transform, false);
+		stages.grid.transform.SetParent(stages.gameUI.transform, false);
+		stages.chpaterItem.transform.SetParent(stages.gameUI.transform, false);
 		stages.grid.childCount = 25;
 		stages.tweenRadial = stages.backgroundTexture.gameObject.AddComponent<RSTweenRadial>();
 		stages.tweenRadial.enabled = false;

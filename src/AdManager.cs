@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Rewarded video ads. No ad network is connected yet, so no ad is ever ready.
+/// Rewarded video ads through the ad network: whether an ad is ready, showing it, and OnFinish when
+/// it was watched to the end.
 /// </summary>
 public class AdManager
 {
@@ -10,7 +11,8 @@ public class AdManager
 	private static AdManager _instance;
 
 	/// <summary>
-	/// Raised when an ad was watched to the end.
+	/// Raised when an ad was watched to the end. A show takes the handlers added before it, so each
+	/// is answered once (StageUnlockPanel adds one on every click).
 	/// </summary>
 	public event ResultEvent OnFinish;
 
@@ -35,11 +37,19 @@ public class AdManager
 	/// </summary>
 	public bool IsReady(string placementId)
 	{
-		return false;
+		return AdNetwork.IsReady(placementId);
 	}
 
 	public void ShowAd(string placementId)
 	{
-		Debug.Log(string.Format("[Ad] ShowAd '{0}': no ad is ready.", placementId));
+		ResultEvent finish = OnFinish;
+		OnFinish = null;
+		AdNetwork.Show(placementId, delegate
+		{
+			if (finish != null)
+			{
+				finish();
+			}
+		});
 	}
 }
