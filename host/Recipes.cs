@@ -58,7 +58,7 @@ public static class Recipes
 		SceneBuilder.Add<CommonPanel>();
 		MenuManager menu = SceneBuilder.Add<MenuManager>();
 		SceneBuilder.Add<TogglePanel>();
-		SceneBuilder.Add<TopTitlePanel>();
+		SceneBuilder.Add<TopTitlePanel>(main.transform);
 		MenuVillage(main.villageSheet.transform);
 		MenuChapter(main.chapterSheet.transform, menu.stageChoosePage);
 		MenuHero(main.heroSheet.transform, menu.heroPage);
@@ -112,16 +112,47 @@ public static class Recipes
 	{
 		HeroSelectPanel heroes = SceneBuilder.Add<HeroSelectPanel>(sheet);
 		Cell<HeroSelectIcon>(heroes.grid, true);
-		for (int i = 0; i < 3; i++) SceneBuilder.Add<HeroViewAnchor>(page.dragHeroControel.transform);
-		page.dragHeroControel.onDragFinish.Add(new EventDelegate(page, "OnDragFinish"));
+		foreach (HeroViewAnchor slot in Slots<HeroViewAnchor>(page.dragHeroControel, page))
+			slot.heroPic.gameObject.AddComponent<UITexture>();
+		// The page's panel holds all but the magnified portrait; the tabs hold the profile and the skill.
+		Under(page.heroPanel, page.dragHeroControel, page.heroElement, page.heroTitle, page.heroName, page.detailContent.transform, page.skillContent.transform);
+		Under(page.detailContent.transform, page.hp, page.atk, page.hit, page.cri, page.def, page.age, page.personality, page.interestDetail, page.biography);
+		Under(page.skillContent.transform, page.skillDesc, page.anime);
+		Under(page.backgroundPanel, page.backgroundHeroPic);
+		page.skillContent.SetActive(false);
+		page.backgroundPanel.gameObject.SetActive(false);
+	}
+
+	static void Under(Component parent, params Component[] children)
+	{
+		foreach (Component child in children) child.transform.SetParent(parent.transform, false);
+	}
+
+	/// <summary>
+	/// A swipe view's three slots a screen width apart, each sliding by its own tween, the view
+	/// dragged through its collider; the page hears when it settles.
+	/// </summary>
+	static List<T> Slots<T>(DragViewControl view, MonoBehaviour page) where T : DragViewAnchor
+	{
+		SceneBuilder.Share(page);
+		view.gameObject.AddComponent<BoxCollider>();
+		List<T> slots = new List<T>();
+		for (int i = 0; i < 3; i++)
+		{
+			T slot = SceneBuilder.Add<T>(view.transform);
+			slot.transform.localPosition = new Vector3((i - 1) * GameDefine._screenWidth, 0f, 0f);
+			slot.gameObject.AddComponent<TweenPosition>().enabled = false;
+			slots.Add(slot);
+		}
+		view.onDragFinish.Add(new EventDelegate(page, "OnDragFinish"));
+		return slots;
 	}
 
 	static void MenuStory(Transform sheet, StoryPage page)
 	{
 		StoryPanel stories = SceneBuilder.Add<StoryPanel>(sheet);
 		Cell<StoryItem>(stories.grid, false);
-		for (int i = 0; i < 3; i++) SceneBuilder.Add<PictrueContent>(page.dragViewControl.transform);
-		page.dragViewControl.onDragFinish.Add(new EventDelegate(page, "OnDragFinish"));
+		Slots<PictrueContent>(page.dragViewControl, page);
 	}
 
 	static void MenuStore(Transform sheet)
