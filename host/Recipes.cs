@@ -25,6 +25,7 @@ public static class Recipes
 	{
 		"SystemMessage.MySystemMessage", "Story.myCharacter", "Story.myDialog", "Lava.myBubble",
 		"AI_0014.myMonster", "PickUp.myPick_HeadIcon",
+		"HeadIcon.myTutorial_Tip", "Pick_HeadIcon.myTutorial", "Beast.myBeastCenter",
 	};
 
 	public static void Register()
@@ -33,12 +34,20 @@ public static class Recipes
 		SceneBuilder.LeaveEmpty.UnionWith(s_runtimeFields);
 		Engine.RegisterScene(Title, BuildTitle);
 		Engine.RegisterScene(Menu, BuildMenu);
+		BattleFieldReader.ReadData();
+		for (int i = 0; i < BattleFieldReader._totalBattleField; i++)
+		{
+			string map = BattleFieldReader.GetData(i);
+			Engine.RegisterScene(map, () => BuildBattle(map));
+		}
 	}
 
 	static DataCenter AddDataCenter(DataCenter.Type type)
 	{
 		DataCenter dataCenter = SceneBuilder.Add<DataCenter>();
 		dataCenter.myType = type;
+		// The toast prefab is a label.
+		dataCenter.mySystemManager.originalSystemMessage.originalSystemMessageLabel.AddComponent<UILabel>();
 		return dataCenter;
 	}
 
@@ -145,5 +154,101 @@ public static class Recipes
 		SceneBuilder.AddTo<CreditView>(settings.creditView);
 		settings.languageObject.SetActive(false);
 		settings.creditView.SetActive(false);
+	}
+
+	/// <summary>The map that holds one of each trap.</summary>
+	public const string TrapMap = "Battle_Traps";
+
+	/// <summary>
+	/// A battle map: the field's controllers, the team's four slots near the bottom, one boss from
+	/// the Monster table as the placed enemy, and on the trap map one of each trap.
+	/// </summary>
+	static void BuildBattle(string mapName)
+	{
+		DataCenter dataCenter = AddDataCenter(DataCenter.Type.Battle);
+		dataCenter.originalStory.myOriginalDialog.myTweenColor = new TweenColor[0];
+		SceneBuilder.AddTo<NewHero>(dataCenter.myNewHero).gameObject.SetActive(false);
+		SceneBuilder.Add<ThreeStarSystem>();
+		SceneBuilder.Add<Lite_StageClear>();
+		SceneBuilder.Add<Lite_BattleResult>().gameObject.SetActive(false);
+		PreView preView = SceneBuilder.Add<PreView>();
+		PickUp pickUp = SceneBuilder.Share(preView.myPickUp);
+		pickUp.transform.SetParent(null, false);
+		preView.gameObject.SetActive(false);
+		pickUp.gameObject.SetActive(false);
+		BattleFieldChooseHero team = SceneBuilder.Add<BattleFieldChooseHero>();
+		for (int i = 0; i < 4; i++)
+		{
+			team.myHeadIcon[i].myID = i;
+			team.myHeadIcon[i].transform.localPosition = new Vector3(-225 + 150 * i, -330, 0);
+		}
+		BattleField field = SceneBuilder.Add<BattleField>();
+		field.myStageTutorialTip.gameObject.SetActive(false);
+		field.bossHp.gameObject.SetActive(false);
+		SceneBuilder.Add<JumpOut>();
+		SceneBuilder.Add<BallCreate>();
+		SceneBuilder.Add<TouchDetect>();
+
+		Transform quake = SceneBuilder.Add<EarthQuake>().transform;
+		SceneBuilder.Add<MonsterContainer>(quake);
+		SceneBuilder.Add<ObjectContainer>(quake);
+		AddBoss(quake, new Vector3(0, 250, 0));
+		if (mapName == TrapMap) AddTraps(quake);
+		// Last, so that the boss has set the win goal that the intro shows.
+		SceneBuilder.Add<Introduction>();
+	}
+
+	static void AddBoss(Transform parent, Vector3 position)
+	{
+		DataCenterHandler.LoadData();
+		List<int> bosses = new List<int>();
+		foreach (Data_Monster_Define data in MonsterReader.Data)
+			if (data != null && data._isBoss) bosses.Add(data._id);
+		Monster monster = SceneBuilder.Add<Monster>(parent);
+		monster.id = bosses[BattleFieldHandler._targetMapID % bosses.Count];
+		monster.transform.localPosition = position;
+		monster.myNextMonsters = new Monster[0];
+		monster.myTargets = new GameObject[0];
+		monster.originalHeroDamage = SceneBuilder.Template<Hero_Damage>("HeroDamage").gameObject;
+		monster.myUISprite.SetDimensions(200, 160);
+		monster.myBoxCollider2D.size = new Vector2(160, 120);
+		monster.myMonster_Move.myMoveMode = EnumDefine.MoveMode.Stay;
+		monster.myMonster_Move.myBoxCollider2D.isTrigger = true;
+		// The attack's target circle is the Monster_Attack object itself: a ball on it stops the attack.
+		Monster_Attack attack = monster.myMonster_Attack;
+		attack.myTarget = attack.gameObject;
+		attack.myCollllider.isTrigger = true;
+		attack.myCollllider.radius = 40;
+		attack.myTweenColor.onFinished.Add(new EventDelegate(attack, "DoDamage"));
+	}
+
+	static void AddTraps(Transform parent)
+	{
+		Hole hole = SceneBuilder.Add<Hole>(parent);
+		hole.myType = Hole.Type.Working;
+		hole.origonalObjectDamage = SceneBuilder.Template<Hero_ObjectDamage>("ObjectDamage").gameObject;
+		hole.transform.localPosition = new Vector3(-200, 100, 0);
+		Trigger(hole.gameObject, 80, 60);
+
+		Lava lava = SceneBuilder.Add<Lava>(parent);
+		lava.duration = 2f;
+		lava.myBoxCollider2D.isTrigger = true;
+		lava.transform.localPosition = new Vector3(0, -120, 0);
+
+		BeastCenter beast = SceneBuilder.Add<BeastCenter>(parent);
+		beast.myOriginalBeast.myCircleCollider2D.isTrigger = true;
+		beast.myOriginalBeast.myCircleCollider2D.radius = 40;
+		beast.transform.localPosition = new Vector3(200, 100, 0);
+
+		DownLine line = SceneBuilder.Add<DownLine>(parent);
+		line.transform.localPosition = new Vector3(0, -440, 0);
+		Trigger(line.gameObject, 640, 10);
+	}
+
+	static void Trigger(GameObject go, float width, float height)
+	{
+		BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(width, height);
+		box.isTrigger = true;
 	}
 }
