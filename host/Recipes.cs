@@ -157,7 +157,7 @@ public static class Recipes
 	}
 
 	/// <summary>The map that holds one of each trap.</summary>
-	public const string TrapMap = "Battle_Traps";
+	const string TrapMap = "Battle_Traps";
 
 	/// <summary>
 	/// A battle map: the field's controllers, the team's four slots near the bottom, one boss from
@@ -166,12 +166,17 @@ public static class Recipes
 	static void BuildBattle(string mapName)
 	{
 		DataCenter dataCenter = AddDataCenter(DataCenter.Type.Battle);
+		// A story line's box has no dimming tweens here.
 		dataCenter.originalStory.myOriginalDialog.myTweenColor = new TweenColor[0];
 		SceneBuilder.AddTo<NewHero>(dataCenter.myNewHero).gameObject.SetActive(false);
 		SceneBuilder.Add<ThreeStarSystem>();
 		SceneBuilder.Add<Lite_StageClear>();
-		SceneBuilder.Add<Lite_BattleResult>().gameObject.SetActive(false);
+		Lite_BattleResult result = SceneBuilder.Add<Lite_BattleResult>();
+		foreach (UIWidget part in new UIWidget[] { result.myWin, result.myLose, result.myHouse, result.myCanBuyLabel })
+			part.gameObject.SetActive(false);
+		result.gameObject.SetActive(false);
 		PreView preView = SceneBuilder.Add<PreView>();
+		// PickUp stays up when PreView closes, so it is a root of its own.
 		PickUp pickUp = SceneBuilder.Share(preView.myPickUp);
 		pickUp.transform.SetParent(null, false);
 		preView.gameObject.SetActive(false);
@@ -204,6 +209,7 @@ public static class Recipes
 		List<int> bosses = new List<int>();
 		foreach (Data_Monster_Define data in MonsterReader.Data)
 			if (data != null && data._isBoss) bosses.Add(data._id);
+		// The stages take the table's bosses in turn.
 		Monster monster = SceneBuilder.Add<Monster>(parent);
 		monster.id = bosses[BattleFieldHandler._targetMapID % bosses.Count];
 		monster.transform.localPosition = position;

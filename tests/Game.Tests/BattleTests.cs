@@ -79,7 +79,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void AShotHurtsTheBossPaysGoldAndHealsByLifeSteal()
+	public void AShotBouncesHurtsTheBossPaysGoldAndHealsByLifeSteal()
 	{
 		Load(5, 0);
 		OpenPickUp();
@@ -87,7 +87,10 @@ public class BattleTests
 		Field.MonsterDamage(Boss);
 		Assert.Contains("BattleField/myTeamHpLabel: 393 / 420", TestEnv.Screen());
 		DataManager.playerInfo.GetHeroInfo(0).hero_LifeSteal.lifeSteal_Normal = 5;
-		Shoot();
+		// Aimed at the boss's mirror image past the right edge: the ball bounces onto the boss.
+		Shoot(320 + 540, 730);
+		TestEnv.Play("wait 0.5");
+		Assert.Equal(1, ThreeStarHandler.myThreeStarSystem.bounce);
 		int damage = 500 - (int)Boss.myData._hp;
 		Assert.InRange(damage, 1, 60);
 		string screen = TestEnv.Screen();
