@@ -114,8 +114,16 @@ public static class Commands
 		}
 		else if (c)
 		{
-			IEnumerator routine = m.Invoke(c, null) as IEnumerator;
-			if (routine != null && c is MonoBehaviour) ((MonoBehaviour)c).StartCoroutine(routine);
+			try
+			{
+				IEnumerator routine = m.Invoke(c, null) as IEnumerator;
+				if (routine != null && c is MonoBehaviour) ((MonoBehaviour)c).StartCoroutine(routine);
+			}
+			catch (TargetInvocationException e)
+			{
+				Engine.Errors.Add(target + ": " + e.InnerException);
+				Engine.Print("[Exception] " + target + ": " + e.InnerException);
+			}
 		}
 		Engine.Step();
 	}

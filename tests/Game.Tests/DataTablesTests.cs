@@ -17,7 +17,7 @@ public class DataTablesTests
 		StoryReader.ReadData();
 		PercentReader.ReadData();
 
-		Assert.Equal(30, BattleFieldReader._totalBattleField);
+		Assert.Equal(50, BattleFieldReader._totalBattleField);
 		Assert.Equal("Battle_Traps", BattleFieldReader.GetData(1));
 		Assert.Equal(2, BattleFieldReader.GetChapterMaxCount());
 		Assert.Equal(1, BattleFieldReader.Data[0]._story_OP);

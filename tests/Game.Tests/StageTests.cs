@@ -34,12 +34,6 @@ public class StageTests
 
 	static StageUnlockPanel UnlockBox() { return (StageUnlockPanel)Commands.Find("StageUnlockPanel"); }
 
-	/// <summary>Chapter 2's page has 25 cells but the data only stages 25-29: cells 30-49 log this.</summary>
-	static void AssertOnlyMissingStageErrors()
-	{
-		Assert.All(Engine.Errors, e => Assert.StartsWith("GetBattleFieldData fail. stageID:", e));
-	}
-
 	[Fact]
 	public void TheChapterSheetListsTheChaptersAndAnOpenOneShowsItsStagePage()
 	{
@@ -86,7 +80,7 @@ public class StageTests
 		TestEnv.Play("click ChapterItem[1].OnChapterClick");
 		Assert.Equal(Text(173), NewestToast());
 		Assert.Null(SystemMessageHandler.mySystemMessage.MySystemMessage[1]);
-		AssertOnlyMissingStageErrors();
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -163,7 +157,7 @@ public class StageTests
 		Assert.False(Stages.gameObject.activeInHierarchy);
 		Assert.True(MenuManager.Instance.mainMenuPage.storeSheet.gameObject.activeInHierarchy);
 		Assert.False(DataManager.playerInfo.HasStoreItem(OwnStoreType.Stage));
-		AssertOnlyMissingStageErrors();
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -190,7 +184,7 @@ public class StageTests
 		TestEnv.Play("click ChapterItem[1].OnChapterClick", "wait 1", "click StageItem[1].OnTweenBtnClick", "wait 1");
 		Assert.Equal(Battle, Application.loadedLevelName);
 		Assert.Equal(26, BattleFieldHandler._targetMapID);
-		AssertOnlyMissingStageErrors();
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]

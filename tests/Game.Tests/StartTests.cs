@@ -18,7 +18,7 @@ public class StartTests
 		TestEnv.Play("click Loby_Background", "wait 3");
 		Assert.Equal(Recipes.Menu, Application.loadedLevelName);
 		Assert.Contains("CommonPanel/goldLabel: [b]0", TestEnv.Screen());
-		Assert.Contains("CommonPanel/startLabel: [b]0 / 90", TestEnv.Screen());
+		Assert.Contains("CommonPanel/startLabel: [b]0 / 150", TestEnv.Screen());
 		Assert.Empty(Engine.Errors);
 
 		PlayerPrefs.Save();
