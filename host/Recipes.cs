@@ -235,6 +235,10 @@ public static class Recipes
 		Lite_BattleResult result = SceneBuilder.Add<Lite_BattleResult>();
 		foreach (UIWidget part in new UIWidget[] { result.myWin, result.myLose, result.myHouse, result.myCanBuyLabel })
 			part.gameObject.SetActive(false);
+		// The win's labels sit on the win panel; the lose screen has its tip, a tap for the next one.
+		foreach (Component part in new Component[] { result.myGoldBar, result.myGoldIncome, result.myStarLabel[0], result.myStarLabel[1], result.myStarLabel[2] })
+			part.transform.SetParent(result.myWin.transform, false);
+		SceneBuilder.Add<Lite_LoseTips>(result.myLose.transform).myLabelAdjuster.stringID = 131;
 		result.gameObject.SetActive(false);
 		PreView preView = SceneBuilder.Add<PreView>();
 		// PickUp stays up when PreView closes, so it is a root of its own.
