@@ -25,7 +25,7 @@ public static class Recipes
 	{
 		"SystemMessage.MySystemMessage", "Story.myCharacter", "Story.myDialog", "Lava.myBubble",
 		"AI_0014.myMonster", "PickUp.myPick_HeadIcon",
-		"HeadIcon.myTutorial_Tip", "Pick_HeadIcon.myTutorial", "Beast.myBeastCenter",
+		"HeadIcon.myTutorial_Tip", "Pick_HeadIcon.myTutorial", "Beast.myBeastCenter", "Tutorial_Story0003.myTutorial_Spy",
 	};
 
 	public static void Register()
@@ -167,6 +167,10 @@ public static class Recipes
 		StoryPanel stories = SceneBuilder.Add<StoryPanel>(sheet);
 		Cell<StoryItem>(stories.grid, false);
 		Slots<PictrueContent>(page.dragViewControl, page);
+		// The page label and the two sliders are the UI that the reader shows and hides.
+		Under(page.uiView, page.pageLabel, page.pageSlider, page.lightSlider);
+		page.pageSlider.onChange.Add(new EventDelegate(page, "OnPageSliderChanged"));
+		page.lightSlider.onChange.Add(new EventDelegate(page, "OnLightSliderChanged"));
 	}
 
 	static void MenuStore(Transform sheet)
@@ -181,7 +185,11 @@ public static class Recipes
 	static void MenuTutorial(Transform sheet)
 	{
 		TutorialPanel tutorials = SceneBuilder.Add<TutorialPanel>(sheet);
-		Cell<TutorialItem>(tutorials.table, true).table = tutorials.table;
+		TutorialItem item = Cell<TutorialItem>(tutorials.table, true);
+		item.table = tutorials.table;
+		// A bar click shows or hides the description and its picture; shown, they lay the list out again.
+		Under(item.contentWidget, item.descLabel, item.schematicAnimation);
+		item.contentWidget.gameObject.AddComponent<TutorialContent>().table = tutorials.table;
 	}
 
 	static void MenuSetting(Transform sheet)
@@ -260,8 +268,38 @@ public static class Recipes
 		SceneBuilder.Add<ObjectContainer>(quake);
 		AddBoss(quake, new Vector3(0, 250, 0));
 		if (mapName == TrapMap) AddTraps(quake);
+		AddTutorials(field.myStageTutorialTip, quake);
 		// Last, so that the boss has set the win goal that the intro shows.
 		SceneBuilder.Add<Introduction>();
+	}
+
+	/// <summary>
+	/// The battle's tutorials. The stage tip (tutorial 0: once stage 0 is won) brings up two pages
+	/// through Tutorial_Story0001, traps and the skill of Brina, whom stage 0 gives; a tap on the last
+	/// page ends it. Stage 3, where hero 3 joins, points at hero 3 and, once the box is broken, at hero 1.
+	/// </summary>
+	static void AddTutorials(Tutorial_Tip tip, Transform field)
+	{
+		UIPanel pages = SceneBuilder.Add<UIPanel>();
+		pages.name = "BattleTutorial";
+		Lite_BattleFieldTutorial traps = SceneBuilder.Add<Lite_BattleFieldTutorial>(pages.transform);
+		Lite_BattleFieldTutorial skill = SceneBuilder.Add<Lite_BattleFieldTutorial>(pages.transform);
+		traps.tutodialID = 2;
+		traps.myPreviousTutorial = null;
+		traps.myNextTutorial = skill;
+		skill.myType = Lite_BattleFieldTutorial.Type.HeroAbility;
+		skill.tutodialID = 1;
+		skill.isNext = true;
+		skill.myPreviousTutorial = traps;
+		skill.myNextTutorial = null;
+		pages.gameObject.SetActive(false);
+		tip.gameObject.AddComponent<Tutorial_Story0001>().myTarget = pages.gameObject;
+		tip.TargetSwitch = skill.gameObject;
+		tip.isClickFinish = true;
+		if (BattleFieldHandler._targetMapID != 3) return;
+		Rock box = SceneBuilder.Add<Rock>(field);
+		box.myBoxCollider2D.size = new Vector2(80, 80);
+		SceneBuilder.Add<Tutorial_Story0003>().myBox = box.gameObject;
 	}
 
 	static void AddBoss(Transform parent, Vector3 position)

@@ -22,6 +22,7 @@ public class PictrueContent : DragViewAnchor
 	protected override void OnInit(int currentIndex, int hangerIndex)
 	{
 		m_currentPaper = m_hangerIndex;
+		LoadImage();
 	}
 
 	/// <summary>
