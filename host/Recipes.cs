@@ -189,6 +189,7 @@ public static class Recipes
 		item.table = tutorials.table;
 		// A bar click shows or hides the description and its picture; shown, they lay the list out again.
 		Under(item.contentWidget, item.descLabel, item.schematicAnimation);
+		item.contentWidget.transform.localPosition = new Vector3(0, -100, 0);
 		item.contentWidget.gameObject.AddComponent<TutorialContent>().table = tutorials.table;
 	}
 
