@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // Hero head icon of the battle pick screen (PickHero) and of the hero menu (HeroMenu)
-public class Pick_HeadIcon : MonoBehaviour
+public class Pick_HeadIcon : HeroIcon
 {
 	public enum Type
 	{
@@ -16,18 +16,6 @@ public class Pick_HeadIcon : MonoBehaviour
 	public GameObject messageTarget;
 	// Set before LoadData, which shows it on mySelect.
 	public bool isSelected;
-
-	public UIWidget mySelf;
-	public UISprite myBG;
-	public UISprite myHeadIcon_BG;
-	public UISprite myHeadIcon_Head;
-	public UISprite myHeadIcon_On;
-	public UISprite myHeadIcon_Element;
-	public UISprite myHeadIcon_Star;
-	public UISprite myMask;
-	public UISprite mySelect;
-	public UISprite myLevelBG;
-	public UILabel myLevel;
 
 	// Touch hint of the pick tutorial, only on the hero the tutorial asks for.
 	public GameObject myTutorial;
