@@ -90,7 +90,7 @@ public static class Commands
 		return new Vector3(p.x + Screen.width / 2f, p.y + Screen.height / 2f, 0);
 	}
 
-	/// <summary>A button (Type.Method) gets its call on release; a tap (Type) gets OnPress and OnClick.</summary>
+	/// <summary>A button (Type.Method, a public method) gets its call on release; a tap (Type) gets OnPress and OnClick.</summary>
 	static void Click(string target)
 	{
 		int dot = target.IndexOf('.');
@@ -100,7 +100,7 @@ public static class Commands
 		if (method != null)
 		{
 			for (Type t = c.GetType(); t != null && m == null; t = t.BaseType)
-				m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 			if (m == null) throw new HostException("no method " + target);
 		}
 		Input.MouseDown(ScreenPoint(c));

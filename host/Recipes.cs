@@ -48,6 +48,8 @@ public static class Recipes
 		dataCenter.myType = type;
 		// The toast prefab's label (SystemMessage clones it and reads its UILabel).
 		dataCenter.mySystemManager.originalSystemMessage.originalSystemMessageLabel.AddComponent<UILabel>();
+		// The unlock box is closed until StageUnlockPanel.Show opens it.
+		dataCenter.mySystemManager.stageUnlockPanel.gameObject.SetActive(false);
 		return dataCenter;
 	}
 

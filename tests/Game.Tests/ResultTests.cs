@@ -172,6 +172,7 @@ public class ResultTests
 		Assert.Equal(49, BattleFieldHandler._targetMapID);
 
 		Start(24);
+		Assert.Empty(Engine.Find<StageUnlockPanel>());
 		Result.NextStage();
 		Assert.Equal(DataManager.GetTextByStringId(126), Toast());
 		Assert.True(Engine.Find<StageUnlockPanel>()[0].gameObject.activeInHierarchy);

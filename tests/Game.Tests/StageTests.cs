@@ -146,11 +146,15 @@ public class StageTests
 	{
 		Finish(0, 24, 3);
 		OpenChapterSheet();
+		Assert.Empty(Engine.Find<StageUnlockPanel>());
 		TestEnv.Play("click ChapterItem[1].OnChapterClick", "wait 1", "click StageItem.OnTweenBtnClick", "wait 1");
 		Assert.Equal(Text(126), NewestToast());
 		StageUnlockPanel box = UnlockBox();
 		Assert.False(box.watchMovieView.gameObject.activeSelf);
+		// A button calls only public methods: the finished ad's private handler is out of reach.
+		TestEnv.Play("click StageUnlockPanel.Instance_OnFinish", "wait 1");
 		Assert.Equal(Recipes.Menu, Application.loadedLevelName);
+		Assert.Equal(0, PlayerPrefs.GetInt("AdventureInfo25isEnable"));
 
 		TestEnv.Play("click StageUnlockPanel.OnClickGoStore", "wait 1");
 		Assert.False(box.gameObject.activeSelf);
