@@ -173,6 +173,15 @@ public static class Recipes
 		Under(page.uiView, page.pageLabel, page.pageSlider, page.lightSlider);
 		page.pageSlider.onChange.Add(new EventDelegate(page, "OnPageSliderChanged"));
 		page.lightSlider.onChange.Add(new EventDelegate(page, "OnLightSliderChanged"));
+		Slider(page.lightSlider, 400);
+		Slider(page.pageSlider, -400);
+	}
+
+	/// <summary>A slider's bar across the screen at the height y: a touch moves it along the bar.</summary>
+	static void Slider(UISlider slider, float y)
+	{
+		slider.gameObject.AddComponent<UISprite>().SetDimensions(480, 40);
+		slider.transform.localPosition = new Vector3(0, y, 0);
 	}
 
 	static void MenuStore(Transform sheet)
@@ -201,6 +210,8 @@ public static class Recipes
 		settings.musicSlider.onChange.Add(new EventDelegate(settings, "OnMusicChanged"));
 		settings.soundSlider.onChange.Add(new EventDelegate(settings, "OnSoundChanged"));
 		settings.effectToggle.onChange.Add(new EventDelegate(settings, "OnEffectChanged"));
+		Slider(settings.musicSlider, 100);
+		Slider(settings.soundSlider, 0);
 		// The dialog lists the four languages as one group of toggles, each item on its toggle.
 		LanguageDialog dialog = SceneBuilder.AddTo<LanguageDialog>(settings.languageObject);
 		dialog.OnEventDisable = new EventDelegate(settings, "OnLanguageDialogClose");

@@ -1,7 +1,7 @@
 // Stand-in for NGUI's controls (UIProgressBar, UISlider, UIToggle, UIInput), UISpriteAnimation and
 // UICamera: they hold the value the game sets; a progress bar or toggle whose value changes runs
-// its onChange delegates with `current` pointing at it, as NGUI does; a tap flips a toggle (one of a
-// group turns the others off). Nothing is drawn.
+// its onChange delegates with `current` pointing at it, as NGUI does; a press or drag moves a slider
+// along its widget; a tap flips a toggle (one of a group turns the others off). Nothing is drawn.
 // Written for this project from the game's call sites; see README.md.
 using System.Collections.Generic;
 using UnityEngine;
@@ -32,8 +32,26 @@ public class UIProgressBar : MonoBehaviour
 	}
 }
 
+/// <summary>A progress bar that a touch moves: a press or a drag sets its value to the touch point along its widget.</summary>
 public class UISlider : UIProgressBar
 {
+	void OnPress(bool pressed)
+	{
+		if (pressed) Follow();
+	}
+
+	void OnDrag(Vector2 delta) { Follow(); }
+
+	/// <summary>The left end of the slider's widget is 0, the right end 1; one without a widget stays put.</summary>
+	void Follow()
+	{
+		UIWidget bar = GetComponent<UIWidget>();
+		if (!enabled || bar == null) return;
+		Vector3[] corners = bar.localCorners;
+		float left = transform.TransformPoint(corners[0]).x + Screen.width / 2f;
+		float right = transform.TransformPoint(corners[3]).x + Screen.width / 2f;
+		value = (Input.mousePosition.x - left) / (right - left);
+	}
 }
 
 public class UIToggle : MonoBehaviour

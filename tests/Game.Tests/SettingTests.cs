@@ -21,8 +21,9 @@ public class SettingTests
 	public void TheSettingsAreAppliedSavedAndKeptAndTheLinksOpen()
 	{
 		SettingPanel settings = Engine.Find<SettingPanel>()[0];
-		settings.musicSlider.value = 0.3f;
-		settings.soundSlider.value = 0.6f;
+		// The bars run from x 80 to 560 on the screen.
+		TestEnv.Slide("UISlider[0]", 224);
+		TestEnv.Slide("UISlider[1]", 368);
 		TestEnv.Play("click UIToggle");
 		RateMyApp rate = NPBinding.Utility.RateMyApp;
 		rate.SetStrings("", "", "", "", "");

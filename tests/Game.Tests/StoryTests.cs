@@ -47,11 +47,11 @@ public class StoryTests
 		Assert.Equal("0002_0002", Middle().drawPic.mainTexture.name);
 
 		// The slider moves the label at once and the pages 0.2 s (real time) after it stops.
-		Page.pageSlider.value = 1f;
+		TestEnv.Slide("UISlider[0]", 639);
 		Assert.Contains("pageLabel: 3/3", TestEnv.Screen());
 		System.Threading.Thread.Sleep(250);
 		Assert.Equal("0002_0003", Middle().drawPic.mainTexture.name);
-		Page.lightSlider.value = 0f;
+		TestEnv.Slide("UISlider[1]", 0);
 		Assert.Equal(0.125f, Middle().textPic.color.r);
 
 		TestEnv.Play("click StoryPage.OnCloseUIView");

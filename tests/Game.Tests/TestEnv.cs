@@ -38,6 +38,12 @@ static class TestEnv
 		foreach (string line in lines) Commands.Run(line);
 	}
 
+	/// <summary>Presses a slider in its middle, drags it to the screen's x and lets go, as a player does.</summary>
+	public static void Slide(string slider, float x)
+	{
+		Play("press " + slider + " 320 480", "drag " + slider + " " + x.ToString(CultureInfo.InvariantCulture) + " 480", "release " + slider);
+	}
+
 	/// <summary>The labels that `show` prints, as "path: text".</summary>
 	public static string Screen() { return string.Join("\n", Commands.Screenshot()); }
 }
