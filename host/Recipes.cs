@@ -59,6 +59,12 @@ public static class Recipes
 		Loby_Background background = SceneBuilder.Add<Loby_Background>();
 		background.Logo.gameObject.SetActive(false);
 		background.myStart.SetActive(false);
+		// The intro lights the fires' own particles and colliders.
+		for (int i = 0; i < background.myLobyFire.Length; i++)
+		{
+			background.myFire[i] = background.myLobyFire[i].myFire;
+			background.myBoxCollider[i] = background.myLobyFire[i].myBoxCollider;
+		}
 		SceneBuilder.Add<LobyTopBar>();
 	}
 

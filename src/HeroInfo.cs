@@ -21,6 +21,13 @@ public class HeroInfo : HeroData
 
     override protected void OnLoadData(int heroId)
     {
+        // Abilities: the table's base, the kept strengthen points and the evolve (owned heroes only).
+        if (Owned())
+        {
+            hero_VIT.LoadData(HeroReader.Data[heroId]._vit, strengthenVit.heroReal, evolve);
+            hero_STR.LoadData(HeroReader.Data[heroId]._str, strengthenStr.heroReal, evolve);
+            hero_DEX.LoadData(HeroReader.Data[heroId]._dex, strengthenDex.heroReal, evolve);
+        }
         // Balls
         // 命中率獨立
         hero_Hit.IniData();

@@ -3,16 +3,11 @@ using UnityEngine;
 
 /// <summary>
 /// The game's analytics: session, player level, screens and the per-stage missions. No analytics
-/// service is connected yet, so each event is kept in loggedEvents and printed.
+/// service is connected yet, so each event is printed.
 /// </summary>
 public class SelfAnalytics
 {
 	private static SelfAnalytics _instance;
-
-	/// <summary>
-	/// Every event logged since the game started, oldest first, as printed.
-	/// </summary>
-	public List<string> loggedEvents = new List<string>();
 
 	private SelfAnalytics()
 	{
@@ -63,7 +58,6 @@ public class SelfAnalytics
 
 	private void Log(string message)
 	{
-		loggedEvents.Add(message);
 		Debug.Log(string.Format("[Analytics] {0}", message));
 	}
 }

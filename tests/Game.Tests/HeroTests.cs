@@ -109,4 +109,16 @@ public class HeroTests
 		Assert.Equal(2, Engine.Find<HeroSelectIcon>().Count(i => i.gameObject.activeInHierarchy));
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void AnOwnedHerosAbilitiesAddTheTableTheKeptStrengthenAndTheEvolve()
+	{
+		PlayerPrefs.SetInt("0hero_Evolve", 2);
+		PlayerPrefs.SetInt("0STRheroReal", 3);
+		DataManager.playerInfo.LoadData();
+		HeroInfo hero = DataManager.playerInfo.GetHeroInfo(0);
+		Assert.Equal(new[] { 10 + 10, 12 + 3 + 12, 9 + 9 }, new[] { hero.hero_VIT.hero_Final, hero.hero_STR.hero_Final, hero.hero_DEX.hero_Final });
+		Assert.Equal(0, DataManager.playerInfo.GetHeroInfo(1).hero_DEX.hero_Final);
+		Assert.Empty(Engine.Errors);
+	}
 }

@@ -13,7 +13,12 @@ public class StartTests
 		TestEnv.Play("click Loby_Background", "wait 1");
 		Assert.Equal(Recipes.Title, Application.loadedLevelName);
 
-		TestEnv.Play("wait 20");
+		// The intro lights the five fires, which a tap puts out, and the collapse puts out the rest.
+		Loby_Background title = Engine.Find<Loby_Background>()[0];
+		TestEnv.Play("wait 8");
+		Assert.True(title.myLobyFire[1].myFire.isPlaying && title.myLobyFire[1].myBoxCollider.enabled);
+		TestEnv.Play("wait 12");
+		Assert.DoesNotContain(title.myFire, fire => fire.isPlaying);
 		Assert.Equal(1, PlayerPrefs.GetInt("LobyPlayed", 0));
 		TestEnv.Play("click Loby_Background", "wait 3");
 		Assert.Equal(Recipes.Menu, Application.loadedLevelName);
