@@ -20,12 +20,14 @@ public static class Recipes
 		"Hole.origonalObjectDamage", "Lamp.myBlue", "Lamp.myGreen", "Lamp.myPurple", "Lamp.myRed",
 	};
 
-	/// <summary>Array fields that the code fills with its own clones.</summary>
+	/// <summary>Fields that the scene leaves empty: arrays that the code fills with its own clones, and more.</summary>
 	static readonly string[] s_runtimeFields =
 	{
 		"SystemMessage.MySystemMessage", "Story.myCharacter", "Story.myDialog", "Lava.myBubble",
 		"AI_0014.myMonster", "PickUp.myPick_HeadIcon",
 		"HeadIcon.myTutorial_Tip", "Pick_HeadIcon.myTutorial", "Beast.myBeastCenter", "Tutorial_Story0003.myTutorial_Spy",
+		// A monster's next monster and its points are the scene's own: the recipe places them, or leaves them empty.
+		"Monster.myNextMonster", "Monster_Move.myMoveTagPoints",
 	};
 
 	public static void Register()
@@ -249,8 +251,8 @@ public static class Recipes
 	const string TrapMap = "Battle_Traps";
 
 	/// <summary>
-	/// A battle map: the field's controllers, the team's four slots near the bottom, one boss from
-	/// the Monster table as the placed enemy, and on the trap map one of each trap.
+	/// A battle map: the field's controllers, the team's four slots near the bottom, the monsters of
+	/// the Monster table as the placed enemies, and on the trap map one of each trap.
 	/// </summary>
 	static void BuildBattle(string mapName)
 	{
@@ -290,7 +292,7 @@ public static class Recipes
 		Transform quake = SceneBuilder.Add<EarthQuake>().transform;
 		SceneBuilder.Add<MonsterContainer>(quake);
 		SceneBuilder.Add<ObjectContainer>(quake);
-		AddBoss(quake, new Vector3(0, 250, 0));
+		AddMonsters(quake);
 		if (mapName == TrapMap) AddTraps(quake);
 		AddTutorials(field.myStageTutorialTip, quake);
 		// Last, so that the boss has set the win goal that the intro shows.
@@ -326,29 +328,97 @@ public static class Recipes
 		SceneBuilder.Add<Tutorial_Story0003>().myBox = box.gameObject;
 	}
 
-	static void AddBoss(Transform parent, Vector3 position)
+	static readonly EnumDefine.MoveMode[] s_moveModes =
+	{
+		EnumDefine.MoveMode.Walk_BackAndForth, EnumDefine.MoveMode.Walk_Cycle, EnumDefine.MoveMode.Jump_BackAndForth,
+		EnumDefine.MoveMode.Jump_Cycle, EnumDefine.MoveMode.Teleport_Random, EnumDefine.MoveMode.Ghost_Random,
+	};
+
+	/// <summary>The stage that AI_0014's number names.</summary>
+	const int AIStage = 14;
+
+	/// <summary>
+	/// The placed enemies, picked by the stage in turn from the Monster table: a boss in the middle,
+	/// and in the top corners, above the team's line of fire to the boss, two regular monsters moving
+	/// between their points; the left one's death opens a third. AI_0014's stage also holds AI_0014,
+	/// which sends its fog and keeps up its own monsters.
+	/// </summary>
+	static void AddMonsters(Transform field)
 	{
 		DataCenterHandler.LoadData();
-		List<int> bosses = new List<int>();
+		List<int> bosses = new List<int>(), regulars = new List<int>();
+		// Ids from 30 are AI_0014's.
 		foreach (Data_Monster_Define data in MonsterReader.Data)
-			if (data != null && data._isBoss) bosses.Add(data._id);
-		// The stages take the table's bosses in turn.
-		Monster monster = SceneBuilder.Add<Monster>(parent);
-		monster.id = bosses[BattleFieldHandler._targetMapID % bosses.Count];
-		monster.transform.localPosition = position;
+			if (data != null && data._id < 30) (data._isBoss ? bosses : regulars).Add(data._id);
+		int stage = BattleFieldHandler._targetMapID;
+		Monster boss = AddMonster(new GameObject("Boss"), bosses[stage % bosses.Count], EnumDefine.MoveMode.Stay, new Vector2(200, 160), new Vector2(160, 120));
+		boss.transform.SetParent(field, false);
+		boss.transform.localPosition = new Vector3(0, 250, 0);
+		Monster left = AddRegular(field, regulars[stage % regulars.Count], s_moveModes[stage % s_moveModes.Length], -1);
+		AddRegular(field, regulars[(stage + 1) % regulars.Count], s_moveModes[(stage + 1) % s_moveModes.Length], 1);
+		Monster next = AddRegular(field, regulars[(stage + 2) % regulars.Count], s_moveModes[(stage + 2) % s_moveModes.Length], -1);
+		next.isNext = true;
+		left.myNextMonsters = new[] { next };
+		if (stage != AIStage) return;
+		AI_0014 ai = SceneBuilder.Add<AI_0014>(field);
+		ai.transform.localPosition = new Vector3(-150, 150, 0);
+		PoisionFog fog = ai.myOriginalPoisionFog;
+		fog.myTweenPosition = fog.gameObject.AddComponent<TweenPosition>();
+		fog.myTweenPosition.enabled = false;
+		// Its monsters walk anywhere in the range it gives them: their points are empty.
+		GameObject monster = new GameObject("Monster");
+		Engine.MakeTemplate(monster);
+		ai.myOriginalMonster = AddMonster(monster, 30, EnumDefine.MoveMode.Walk_BackAndForth, new Vector2(100, 80), new Vector2(80, 40));
+	}
+
+	/// <summary>A regular monster moving between five points of a top corner (side -1 left, 1 right).</summary>
+	static Monster AddRegular(Transform field, int id, EnumDefine.MoveMode mode, int side)
+	{
+		Monster monster = AddMonster(new GameObject("Monster"), id, mode, new Vector2(120, 100), new Vector2(96, 50));
+		monster.transform.SetParent(field, false);
+		TagPoint[] points = monster.myMonster_Move.myMoveTagPoints;
+		for (int i = 0; i < points.Length; i++)
+		{
+			points[i] = SceneBuilder.Add<TagPoint>(field);
+			points[i].transform.localPosition = new Vector3(side * (270 - 30 * i), 360 + 40 * (i % 2), 0);
+		}
+		monster.transform.localPosition = points[0].transform.localPosition;
+		return monster;
+	}
+
+	/// <summary>
+	/// A monster as a scene holds one: it moves itself (its Monster_Move and move tween are on its own
+	/// object) and its sprite bobs, each tween running the next step when it ends; its attack's target
+	/// circle is the Monster_Attack object itself (a ball on it stops the attack); its parts point at it.
+	/// </summary>
+	static Monster AddMonster(GameObject go, int id, EnumDefine.MoveMode mode, Vector2 sprite, Vector2 box)
+	{
+		Monster monster = go.AddComponent<Monster>();
+		Monster_Move move = go.AddComponent<Monster_Move>();
+		monster.id = id;
+		monster.myMonster_Move = move;
 		monster.myNextMonsters = new Monster[0];
 		monster.myTargets = new GameObject[0];
+		SceneBuilder.AddTo<Monster>(go);
 		monster.originalHeroDamage = SceneBuilder.Template<Hero_Damage>("HeroDamage").gameObject;
-		monster.myUISprite.SetDimensions(200, 160);
-		monster.myBoxCollider2D.size = new Vector2(160, 120);
-		monster.myMonster_Move.myMoveMode = EnumDefine.MoveMode.Stay;
-		monster.myMonster_Move.myBoxCollider2D.isTrigger = true;
-		// The attack's target circle is the Monster_Attack object itself: a ball on it stops the attack.
+		monster.myUISprite.SetDimensions((int)sprite.x, (int)sprite.y);
+		monster.myBoxCollider2D.size = box;
+		move.myMoveMode = mode;
+		move.controlMove = go.AddComponent<TweenPosition>();
+		move.controlMove.enabled = false;
+		move.controlShake = monster.myUISprite.gameObject.AddComponent<TweenPosition>();
+		move.controlShake.enabled = false;
+		SceneBuilder.AddTo<Monster_Move>(go);
+		move.myMonster = monster;
+		move.controlMove.onFinished.Add(new EventDelegate(move, "MoveController"));
+		move.controlShake.onFinished.Add(new EventDelegate(move, "ShakeController"));
 		Monster_Attack attack = monster.myMonster_Attack;
+		attack.myMonster = monster;
 		attack.myTarget = attack.gameObject;
 		attack.myCollllider.isTrigger = true;
 		attack.myCollllider.radius = 40;
 		attack.myTweenColor.onFinished.Add(new EventDelegate(attack, "DoDamage"));
+		return monster;
 	}
 
 	static void AddTraps(Transform parent)

@@ -1,7 +1,8 @@
 // Stand-in for NGUI's EventDelegate: a callback kept as a target script and a method name, so that
 // it survives Object.Instantiate (the copy points at the cloned script) and two delegates to the
 // same method compare equal (List<EventDelegate>.Contains finds them). Execute calls the method
-// whatever its access; one returning IEnumerator is started as a coroutine on its target.
+// whatever its access, with the defaults of its optional parameters; one returning IEnumerator is
+// started as a coroutine on its target.
 // Written for this project from the game's call sites; see README.md.
 using System;
 using System.Collections;
@@ -86,7 +87,7 @@ public class EventDelegate
 			return false;
 		}
 		object result;
-		try { result = method.Invoke(m_target, null); }
+		try { result = method.Invoke(m_target, Array.ConvertAll(method.GetParameters(), p => p.DefaultValue)); }
 		catch (TargetInvocationException e)
 		{
 			ExceptionDispatchInfo.Capture(e.InnerException).Throw();
@@ -101,7 +102,7 @@ public class EventDelegate
 	{
 		for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			foreach (MethodInfo m in t.GetMethods(Flags))
-				if (m.Name == name && m.GetParameters().Length == 0 && !m.IsGenericMethodDefinition) return m;
+				if (m.Name == name && Array.TrueForAll(m.GetParameters(), p => p.IsOptional) && !m.IsGenericMethodDefinition) return m;
 		return null;
 	}
 

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's Object.Instantiate: copies a GameObject tree with its
-// components' serialized fields (public or [SerializeField]; every field of the stand-ins' own
-// components), pointing references inside the tree at the copies. The copy wakes in the scene at
-// once. Written for this project; see README.md.
+// components' serialized fields (public or [SerializeField], of a type the engine serializes; every
+// field of the stand-ins' own components), pointing references inside the tree at the copies. The
+// copy wakes in the scene at once. Written for this project; see README.md.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -67,7 +67,16 @@ namespace UnityEngine
 			if (f.IsStatic || f.IsInitOnly || f.IsNotSerialized || f.IsLiteral) return false;
 			if (typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
 			if (f.DeclaringType.Assembly == s_stubs) return true;
-			return f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+			return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && SerializableType(f.FieldType);
+		}
+
+		/// <summary>Values, strings, engine objects, [Serializable] classes and arrays or lists of them; a field of
+		/// another class is not copied, so the copy keeps its own object from the field's initializer.</summary>
+		static bool SerializableType(Type t)
+		{
+			if (t.IsArray) return SerializableType(t.GetElementType());
+			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return SerializableType(t.GetGenericArguments()[0]);
+			return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		internal static void CopyFields(object source, object target, Dictionary<Object, Object> map)

@@ -45,15 +45,17 @@ namespace UnityEngine
 			return made;
 		}
 
-		/// <summary>Adds a component to an object of a scene being built and wires its fields.</summary>
+		/// <summary>Adds a component to an object of a scene being built, or of a template, and wires its fields.</summary>
 		public static T AddTo<T>(GameObject go) where T : Component
 		{
 			T made = null;
 			Engine.Build(() =>
 			{
 				made = (T)(go.GetComponent(typeof(T)) ?? go.AddComponent(typeof(T)));
-				s_listed.Add(made);
-				Wire(made, null, 0);
+				GameObject root = go.transform.root.gameObject;
+				bool template = root.m_state == Engine.RootState.Template;
+				if (!template) s_listed.Add(made);
+				Wire(made, template ? root : null, 0);
 			});
 			return made;
 		}

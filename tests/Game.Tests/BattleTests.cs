@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -244,6 +245,54 @@ public class BattleTests
 		Shoot();
 		Assert.Equal(500 - 164 - 177, (int)Boss.myData._hp);
 		Assert.Contains("HeroDamage(Clone)/myNormal: 177", TestEnv.Screen());
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ARegularMonsterMovesAndItsDeathOpensTheNextAndCountsAsAKill()
+	{
+		Load(6, 0);
+		OpenPickUp();
+		StartWith(0);
+		Monster walker = Engine.Find<Monster>().Find(m => m.myNextMonsters.Length > 0);
+		Monster next = walker.myNextMonsters[0];
+		// It walks on from point to point.
+		HashSet<Vector3> seen = new HashSet<Vector3>();
+		for (int i = 0; i < 8; i++) { seen.Add(walker.transform.localPosition); TestEnv.Play("wait 1"); }
+		Assert.True(seen.Count > 3);
+		Assert.False(next.gameObject.activeSelf);
+		walker.myData._hp = 1;
+		Ball(walker.transform.localPosition.x, walker.transform.localPosition.y - 50, Vector3.up);
+		TestEnv.Play("wait 0.5");
+		Assert.True(walker == null);
+		Assert.True(next.gameObject.activeSelf);
+		Assert.Equal(1, ThreeStarHandler.myThreeStarSystem.killMonster);
+		Assert.Equal(Boss.myMaxData._hp, Boss.myData._hp);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AI0014RefillsItsThreeMonstersEachWithItsOwnRowAndReplacesOnlyAKilledOne()
+	{
+		Load(14, 0);
+		OpenPickUp();
+		StartWith(0);
+		AI_0014 ai = Engine.Find<AI_0014>()[0];
+		TestEnv.Play("wait 10");
+		Monster[] refilled = (Monster[])ai.myMonster.Clone();
+		foreach (Monster m in refilled)
+		{
+			Assert.InRange(m.id, 30, 34);
+			Assert.Equal(MonsterReader.Data[m.id]._InputHp * Field.myData._hpAdjust, m.myMaxData._hp);
+			Assert.Equal(m.myMaxData._hp, m.myData._hp);
+		}
+		Assert.NotSame(refilled[0].myData, refilled[1].myData);
+		refilled[1].SendMessage("Die");
+		TestEnv.Play("wait 10");
+		Assert.True(refilled[1] == null);
+		Assert.True(ai.myMonster[1] != null);
+		Assert.Same(refilled[0], ai.myMonster[0]);
+		Assert.Same(refilled[2], ai.myMonster[2]);
 		Assert.Empty(Engine.Errors);
 	}
 }
