@@ -354,9 +354,9 @@ public static class Recipes
 		Monster boss = AddMonster(new GameObject("Boss"), bosses[stage % bosses.Count], EnumDefine.MoveMode.Stay, new Vector2(200, 160), new Vector2(160, 120));
 		boss.transform.SetParent(field, false);
 		boss.transform.localPosition = new Vector3(0, 250, 0);
-		Monster left = AddRegular(field, regulars[stage % regulars.Count], s_moveModes[stage % s_moveModes.Length], -1);
-		AddRegular(field, regulars[(stage + 1) % regulars.Count], s_moveModes[(stage + 1) % s_moveModes.Length], 1);
-		Monster next = AddRegular(field, regulars[(stage + 2) % regulars.Count], s_moveModes[(stage + 2) % s_moveModes.Length], -1);
+		Monster left = AddRegular(field, regulars, stage, -1);
+		AddRegular(field, regulars, stage + 1, 1);
+		Monster next = AddRegular(field, regulars, stage + 2, -1);
 		next.isNext = true;
 		left.myNextMonsters = new[] { next };
 		if (stage != AIStage) return;
@@ -371,10 +371,14 @@ public static class Recipes
 		ai.myOriginalMonster = AddMonster(monster, 30, EnumDefine.MoveMode.Walk_BackAndForth, new Vector2(100, 80), new Vector2(80, 40));
 	}
 
-	/// <summary>A regular monster moving between five points of a top corner (side -1 left, 1 right).</summary>
-	static Monster AddRegular(Transform field, int id, EnumDefine.MoveMode mode, int side)
+	/// <summary>
+	/// The turn's regular monster and move mode, moving between five points of a top corner (side -1
+	/// left, 1 right).
+	/// </summary>
+	static Monster AddRegular(Transform field, List<int> regulars, int turn, int side)
 	{
-		Monster monster = AddMonster(new GameObject("Monster"), id, mode, new Vector2(120, 100), new Vector2(96, 50));
+		Monster monster = AddMonster(new GameObject("Monster"), regulars[turn % regulars.Count], s_moveModes[turn % s_moveModes.Length],
+			new Vector2(120, 100), new Vector2(96, 50));
 		monster.transform.SetParent(field, false);
 		TagPoint[] points = monster.myMonster_Move.myMoveTagPoints;
 		for (int i = 0; i < points.Length; i++)
