@@ -26,8 +26,9 @@ public static class Recipes
 		"SystemMessage.MySystemMessage", "Story.myCharacter", "Story.myDialog", "Lava.myBubble",
 		"AI_0014.myMonster", "PickUp.myPick_HeadIcon",
 		"HeadIcon.myTutorial_Tip", "Pick_HeadIcon.myTutorial", "Beast.myBeastCenter", "Tutorial_Story0003.myTutorial_Spy",
-		// A monster's next monster and its points are the scene's own: the recipe places them, or leaves them empty.
-		"Monster.myNextMonster", "Monster_Move.myMoveTagPoints",
+		// A monster's next monster and its points, a map's layouts and a beast's fade are the scene's own:
+		// the recipe places them, or leaves them empty.
+		"Monster.myNextMonster", "Monster_Move.myMoveTagPoints", "BattleFieldRandom.myRandom", "Beast.hideTweenAlpha",
 	};
 
 	public static void Register()
@@ -292,8 +293,11 @@ public static class Recipes
 		Transform quake = SceneBuilder.Add<EarthQuake>().transform;
 		SceneBuilder.Add<MonsterContainer>(quake);
 		SceneBuilder.Add<ObjectContainer>(quake);
-		AddMonsters(quake);
-		if (mapName == TrapMap) AddTraps(quake);
+		// The map's layout variants, widgets standing in for their art.
+		BattleFieldRandom layouts = SceneBuilder.Add<BattleFieldRandom>(quake);
+		for (int i = 0; i < 3; i++) layouts.myRandom[i] = SceneBuilder.Add<UIWidget>(layouts.transform);
+		Monster opener = AddMonsters(quake);
+		if (mapName == TrapMap) AddTraps(quake, opener);
 		AddTutorials(field.myStageTutorialTip, quake);
 		// Last, so that the boss has set the win goal that the intro shows.
 		SceneBuilder.Add<Introduction>();
@@ -341,9 +345,9 @@ public static class Recipes
 	/// The placed enemies, picked by the stage in turn from the Monster table: a boss in the middle,
 	/// and in the top corners, above the team's line of fire to the boss, two regular monsters moving
 	/// between their points; the left one's death opens a third. AI_0014's stage also holds AI_0014,
-	/// which sends its fog and keeps up its own monsters.
+	/// which sends its fog and keeps up its own monsters. Gives the left one.
 	/// </summary>
-	static void AddMonsters(Transform field)
+	static Monster AddMonsters(Transform field)
 	{
 		DataCenterHandler.LoadData();
 		List<int> bosses = new List<int>(), regulars = new List<int>();
@@ -359,7 +363,7 @@ public static class Recipes
 		Monster next = AddRegular(field, regulars, stage + 2, -1);
 		next.isNext = true;
 		left.myNextMonsters = new[] { next };
-		if (stage != AIStage) return;
+		if (stage != AIStage) return left;
 		AI_0014 ai = SceneBuilder.Add<AI_0014>(field);
 		ai.transform.localPosition = new Vector3(-150, 150, 0);
 		PoisionFog fog = ai.myOriginalPoisionFog;
@@ -369,6 +373,7 @@ public static class Recipes
 		GameObject monster = new GameObject("Monster");
 		Engine.MakeTemplate(monster);
 		ai.myOriginalMonster = AddMonster(monster, 30, EnumDefine.MoveMode.Walk_BackAndForth, new Vector2(100, 80), new Vector2(80, 40));
+		return left;
 	}
 
 	/// <summary>
@@ -404,7 +409,7 @@ public static class Recipes
 		monster.myNextMonsters = new Monster[0];
 		monster.myTargets = new GameObject[0];
 		SceneBuilder.AddTo<Monster>(go);
-		monster.originalHeroDamage = SceneBuilder.Template<Hero_Damage>("HeroDamage").gameObject;
+		monster.originalHeroDamage = HeroDamage();
 		monster.myUISprite.SetDimensions((int)sprite.x, (int)sprite.y);
 		monster.myBoxCollider2D.size = box;
 		move.myMoveMode = mode;
@@ -425,27 +430,63 @@ public static class Recipes
 		return monster;
 	}
 
-	static void AddTraps(Transform parent)
+	/// <summary>A damage number: it pops and, a second later, closes.</summary>
+	static GameObject HeroDamage()
+	{
+		Hero_Damage damage = SceneBuilder.Template<Hero_Damage>("HeroDamage");
+		TweenScale pop = damage.gameObject.AddComponent<TweenScale>();
+		pop.from = new Vector3(1.5f, 1.5f, 1f);
+		pop.onFinished.Add(new EventDelegate(damage, "Close"));
+		return damage.gameObject;
+	}
+
+	/// <summary>
+	/// One of each trap: a hole whose floor crumbles at the start, lava whose cover the opener's
+	/// death slides open, a hiding beast that a ball passing near reveals, the bottom line, and a
+	/// lamp of each colour.
+	/// </summary>
+	static void AddTraps(Transform parent, Monster opener)
 	{
 		Hole hole = SceneBuilder.Add<Hole>(parent);
 		hole.myType = Hole.Type.Working;
 		hole.origonalObjectDamage = SceneBuilder.Template<Hero_ObjectDamage>("ObjectDamage").gameObject;
-		hole.transform.localPosition = new Vector3(-200, 100, 0);
+		hole.transform.localPosition = new Vector3(120, -150, 0);
 		Trigger(hole.gameObject, 80, 60);
+		SceneBuilder.Add<Hole_Floor>(hole.transform).shakeTime = 0.5f;
 
 		Lava lava = SceneBuilder.Add<Lava>(parent);
 		lava.duration = 2f;
 		lava.myBoxCollider2D.isTrigger = true;
-		lava.transform.localPosition = new Vector3(0, -120, 0);
+		// Along the bottom, in front of the line: what comes down onto it burns while the cover is shut.
+		lava.transform.localPosition = new Vector3(0, -420, 0);
+		opener.myTargets = new[] { lava.gameObject };
 
 		BeastCenter beast = SceneBuilder.Add<BeastCenter>(parent);
-		beast.myOriginalBeast.myCircleCollider2D.isTrigger = true;
-		beast.myOriginalBeast.myCircleCollider2D.radius = 40;
+		beast.isHiding = true;
+		Beast hidden = beast.myOriginalBeast;
+		hidden.myCircleCollider2D.isTrigger = true;
+		hidden.myCircleCollider2D.radius = 40;
+		hidden.hideTweenAlpha = hidden.myUISprite.gameObject.AddComponent<TweenAlpha>();
+		hidden.hideTweenAlpha.to = 0f;
+		hidden.hideTweenAlpha.enabled = false;
+		GameObject circle = new GameObject("Beast_Detect");
+		circle.transform.SetParent(hidden.transform, false);
+		Beast_Detect detect = SceneBuilder.AddTo<Beast_Detect>(circle);
+		detect.myCircleCollider2D.isTrigger = true;
+		detect.myCircleCollider2D.radius = 70;
+		detect.myOriginalShock.text = "!";
 		beast.transform.localPosition = new Vector3(200, 100, 0);
 
 		DownLine line = SceneBuilder.Add<DownLine>(parent);
 		line.transform.localPosition = new Vector3(0, -440, 0);
 		Trigger(line.gameObject, 640, 10);
+
+		for (int i = 0; i < 4; i++)
+		{
+			Lamp lamp = SceneBuilder.Add<Lamp>(parent);
+			lamp.myType = (Lamp.Type)i;
+			lamp.transform.localPosition = new Vector3(-270 + 180 * i, 20, 0);
+		}
 	}
 
 	static void Trigger(GameObject go, float width, float height)

@@ -100,6 +100,9 @@ public class BattleTests
 		Assert.Contains("BattleField/myTeamHpLabel: 398 / 420", screen);
 		Assert.Equal(Mathf.RoundToInt(90f * damage / 500f), BattleFieldHandler._earnGold);
 		Assert.Equal(1, ThreeStarHandler.myThreeStarSystem.ballUse);
+		// The number closes when its tween ends.
+		TestEnv.Play("wait 1");
+		Assert.DoesNotContain("HeroDamage", TestEnv.Screen());
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -182,21 +185,60 @@ public class BattleTests
 		Load(1, 0);
 		OpenPickUp();
 		StartWith(0);
-		// Against the team's defence 10: Hole 10 gives 5, Beast 15 gives 9, Lava 12 gives 6, DownLine 8 gives 3.
-		Assert.False(Ball(-200, 200, Vector3.down));
+		// Against the team's defence 10: Hole 10 gives 5, Beast 15 gives 9 (hidden, it still bites),
+		// Lava 12 gives 6, DownLine 8 gives 3.
+		Assert.False(Ball(120, -50, Vector3.down));
 		Assert.Equal("415 / 420", TeamHp());
 		Assert.Single(Engine.Find<Hole_HeroBall>());
 		Assert.False(Ball(200, 200, Vector3.down));
 		Assert.Equal("406 / 420", TeamHp());
-		Assert.True(Ball(0, -220, Vector3.up));
-		Assert.Equal("406 / 420", TeamHp());
-		TestEnv.Play("wait 1");
-		Assert.False(Ball(0, -20, Vector3.down));
+		Assert.False(Ball(0, -340, Vector3.down));
 		Assert.Equal("400 / 420", TeamHp());
 		Assert.Single(Engine.Find<Lava_HeroBall>());
 		Assert.False(Ball(250, -340, Vector3.down));
 		Assert.Equal("397 / 420", TeamHp());
 		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void KillingTheLavasMonsterSlidesItsCoverOpenAndABallPassingTheHiddenBeastRevealsIt()
+	{
+		Load(1, 0);
+		OpenPickUp();
+		StartWith(0);
+		Monster opener = Engine.Find<Monster>().Find(m => m.myTargets.Length > 0);
+		Lava lava = Engine.Find<Lava>()[0];
+		Assert.Same(lava.gameObject, opener.myTargets[0]);
+		opener.SendMessage("Die");
+		TestEnv.Play("wait 3");
+		Assert.True(lava.isOpen);
+		Assert.Equal(1f, lava.myMaskSlider.value);
+		// The ball falls through onto the line below: the line's 3, no burn.
+		Assert.False(Ball(0, -340, Vector3.down));
+		Assert.Empty(Engine.Find<Lava_HeroBall>());
+		Assert.Equal("417 / 420", TeamHp());
+
+		Beast beast = Engine.Find<Beast>()[0];
+		Assert.Equal(0f, beast.myUISprite.alpha);
+		Hero_Ball ball = Ball(90, 0, Vector3.up);
+		Assert.Equal("!", ball.GetComponentInChildren<UILabel>().text);
+		TestEnv.Play("wait 1");
+		Assert.Equal(1f, beast.myUISprite.alpha);
+		Assert.Equal("417 / 420", TeamHp());
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AMapShowsItsFirstLayoutInStoryModeAndOneAtRandomOtherwise()
+	{
+		foreach (bool story in new[] { true, false })
+		{
+			BattleFieldHandler.LoadLevel(5, story);
+			TestEnv.Play("wait 0.5");
+			List<UIWidget> shown = new List<UIWidget>(Engine.Find<BattleFieldRandom>()[0].myRandom).FindAll(w => w != null && w.gameObject.activeSelf);
+			Assert.Single(shown);
+			if (story) Assert.Same(Engine.Find<BattleFieldRandom>()[0].myRandom[0], shown[0]);
+		}
 	}
 
 	static string Toast() { return Engine.Find<SystemMessage>()[0].MySystemMessage[0].text; }
