@@ -235,9 +235,10 @@ public class BattleTests
 		{
 			BattleFieldHandler.LoadLevel(5, story);
 			TestEnv.Play("wait 0.5");
-			List<UIWidget> shown = new List<UIWidget>(Engine.Find<BattleFieldRandom>()[0].myRandom).FindAll(w => w != null && w.gameObject.activeSelf);
+			UIWidget[] layouts = Engine.Find<BattleFieldRandom>()[0].myRandom;
+			List<UIWidget> shown = new List<UIWidget>(layouts).FindAll(w => w != null && w.gameObject.activeSelf);
 			Assert.Single(shown);
-			if (story) Assert.Same(Engine.Find<BattleFieldRandom>()[0].myRandom[0], shown[0]);
+			if (story) Assert.Same(layouts[0], shown[0]);
 		}
 	}
 
