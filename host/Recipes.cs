@@ -286,6 +286,7 @@ public static class Recipes
 		BattleField field = SceneBuilder.Add<BattleField>();
 		field.myStageTutorialTip.gameObject.SetActive(false);
 		field.bossHp.gameObject.SetActive(false);
+		field.originalPlayer_LoseHp.gameObject.AddComponent<DestoryCommand>().lifeTime = 1f;
 		SceneBuilder.Add<JumpOut>();
 		SceneBuilder.Add<BallCreate>();
 		SceneBuilder.Add<TouchDetect>();
@@ -409,7 +410,7 @@ public static class Recipes
 		monster.myNextMonsters = new Monster[0];
 		monster.myTargets = new GameObject[0];
 		SceneBuilder.AddTo<Monster>(go);
-		monster.originalHeroDamage = HeroDamage();
+		monster.originalHeroDamage = DamageNumber<Hero_Damage>("HeroDamage");
 		monster.myUISprite.SetDimensions((int)sprite.x, (int)sprite.y);
 		monster.myBoxCollider2D.size = box;
 		move.myMoveMode = mode;
@@ -430,10 +431,10 @@ public static class Recipes
 		return monster;
 	}
 
-	/// <summary>A damage number: it pops and, a second later, closes.</summary>
-	static GameObject HeroDamage()
+	/// <summary>A damage number (Hero_Damage or Hero_ObjectDamage): it pops and, a second later, closes.</summary>
+	static GameObject DamageNumber<T>(string name) where T : MonoBehaviour
 	{
-		Hero_Damage damage = SceneBuilder.Template<Hero_Damage>("HeroDamage");
+		T damage = SceneBuilder.Template<T>(name);
 		TweenScale pop = damage.gameObject.AddComponent<TweenScale>();
 		pop.from = new Vector3(1.5f, 1.5f, 1f);
 		pop.onFinished.Add(new EventDelegate(damage, "Close"));
@@ -449,7 +450,7 @@ public static class Recipes
 	{
 		Hole hole = SceneBuilder.Add<Hole>(parent);
 		hole.myType = Hole.Type.Working;
-		hole.origonalObjectDamage = SceneBuilder.Template<Hero_ObjectDamage>("ObjectDamage").gameObject;
+		hole.origonalObjectDamage = DamageNumber<Hero_ObjectDamage>("ObjectDamage");
 		hole.transform.localPosition = new Vector3(120, -150, 0);
 		Trigger(hole.gameObject, 80, 60);
 		SceneBuilder.Add<Hole_Floor>(hole.transform).shakeTime = 0.5f;

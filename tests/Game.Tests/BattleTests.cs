@@ -190,6 +190,8 @@ public class BattleTests
 		Assert.False(Ball(120, -50, Vector3.down));
 		Assert.Equal("415 / 420", TeamHp());
 		Assert.Single(Engine.Find<Hole_HeroBall>());
+		Assert.Single(Engine.Find<Hero_ObjectDamage>());
+		Assert.Single(Engine.Find<Player_LoseHp>());
 		Assert.False(Ball(200, 200, Vector3.down));
 		Assert.Equal("406 / 420", TeamHp());
 		Assert.False(Ball(0, -340, Vector3.down));
@@ -197,6 +199,10 @@ public class BattleTests
 		Assert.Single(Engine.Find<Lava_HeroBall>());
 		Assert.False(Ball(250, -340, Vector3.down));
 		Assert.Equal("397 / 420", TeamHp());
+		// The hole's number and the team's labels close.
+		TestEnv.Play("wait 2");
+		Assert.Empty(Engine.Find<Hero_ObjectDamage>());
+		Assert.Empty(Engine.Find<Player_LoseHp>());
 		Assert.Empty(Engine.Errors);
 	}
 
