@@ -291,6 +291,10 @@ public class Lite_BattleResult : MonoBehaviour
             myBackToStage.PlayForward();
         }
 
+        // Saving comes before the buttons show, so a tap on one cannot leave unsaved. SaveData also
+        // zeroes the earned gold, so Close afterwards loses nothing.
+        SaveData();
+
         myThreeButtonContainer.gameObject.SetActive(true);
         myNextStageButton.gameObject.SetActive(false);
         myButtonBGScale.PlayForward();
@@ -316,9 +320,6 @@ public class Lite_BattleResult : MonoBehaviour
                 yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(0.2f));
             }
         }
-        // Saving comes last, after the whole sequence. AddGold also zeroes the earned gold, so
-        // Close afterwards loses nothing.
-        SaveData();
 
         // Ask for review
         if (BattleFieldHandler.myBattleField.battleFieldId == 14 || BattleFieldHandler.myBattleField.battleFieldId == 24)
