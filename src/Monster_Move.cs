@@ -18,6 +18,7 @@ public class Monster_Move : MonoBehaviour {
 	public float						myRelaxTime = 1f;
 	
 	private bool						isForword = true;
+	private bool						isStarted = false;
 	
 	private Vector3 					ShakeDistance;
 	private float 						ShakeDuration;
@@ -38,10 +39,11 @@ public class Monster_Move : MonoBehaviour {
 	public Vector2					posRangeY;
 	
 	/// <summary>
-	/// When re-enabled, the patrol restarts only if no move tween is running.
+	/// When re-enabled, the patrol restarts only if no move tween is running. The first enable
+	/// leaves it to Start.
 	/// </summary>
 	void OnEnable() {
-		if(!controlMove.enabled) {
+		if(isStarted && !controlMove.enabled) {
 			tagID = 0;
 			isForword = true;
 			
@@ -56,6 +58,7 @@ public class Monster_Move : MonoBehaviour {
 	}
 	
 	void Start () {
+		isStarted = true;
 		tagID = 0;
 		isForword = true;
 		

@@ -301,10 +301,13 @@ public class BattleTests
 	public void ARegularMonsterMovesAndItsDeathOpensTheNextAndCountsAsAKill()
 	{
 		Load(6, 0);
-		OpenPickUp();
-		StartWith(0);
 		Monster walker = Engine.Find<Monster>().Find(m => m.myNextMonsters.Length > 0);
 		Monster next = walker.myNextMonsters[0];
+		// One patrol runs: after its rest the walker heads for the next point, not the one after.
+		TestEnv.Play("wait 1.5");
+		Assert.Equal(1, walker.myMonster_Move.tagID);
+		OpenPickUp();
+		StartWith(0);
 		// It walks on from point to point.
 		HashSet<Vector3> seen = new HashSet<Vector3>();
 		for (int i = 0; i < 8; i++) { seen.Add(walker.transform.localPosition); TestEnv.Play("wait 1"); }
