@@ -256,10 +256,10 @@ public class BattleResult : MonoBehaviour {
 			BattleFieldHandler.RemoveReviveReward();
 			
 			Close();
+			SoundHandler.PauseBGMusic(false);
 		}else{
 			SystemMessageHandler.CallMessage(DataManager.GetTextByStringId(26), false);
 		}
-		SoundHandler.PauseBGMusic(false);
 	}
 	
 	public void KeepFight(){
@@ -267,8 +267,10 @@ public class BattleResult : MonoBehaviour {
 		
 		BattleFieldHandler.myBattleField.BattleContinue();
 		
-		// This round's gold is folded into _pastGold before the next stage loads.
+		// This round's gold is folded into _pastGold before the next stage loads, and leaves the
+		// round's own fields so that BackToVillage does not count it again.
 		BattleFieldHandler._pastGold 		+= BattleFieldHandler._earnGold + BattleFieldHandler._adjustGold;
+		BattleFieldHandler._earnGold 		= BattleFieldHandler._adjustGold = 0;
 		
 		if(BattleFieldHandler._isStoryMode){
 			// Save Finish Stage Reward

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// HP and defence; the final values come from the hero table.
+/// HP and defence; the final values come from the hero table, with the skills' buffs on top.
 /// </summary>
 public class HeroHp
 {
@@ -22,13 +22,13 @@ public class HeroHp
     }
     public void CalculateData(HeroInfo hero)
     {
-        hero_Hp_Final = HeroLiteReader.Data[hero.id]._realHP;
-        // This overwrites the flat defence bonus that skill group 18 added earlier in the load.
-        hero_Hp_Def_Normal = HeroLiteReader.Data[hero.id]._realDEF;
+        hero_Hp_Final = (int)(HeroLiteReader.Data[hero.id]._realHP * (1f + hero_Hp_Buff_Percent) + hero_Hp_Buff_Normal);
+        // Added to the flat defence bonus that skill group 18 put in earlier in the load.
+        hero_Hp_Def_Normal += HeroLiteReader.Data[hero.id]._realDEF;
     }
 
     /// <summary>
-    /// Returns the stored table HP; the hero and lv arguments have no effect.
+    /// Returns the stored final HP; the hero and lv arguments have no effect.
     /// </summary>
     public int GetHP(HeroInfo hero, int lv)
     {

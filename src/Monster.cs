@@ -263,8 +263,9 @@ public class Monster : MonoBehaviour {
 			
 			int beHurtHp = tmpHeroInfo.hero_Atk.GetDamage(tmpHeroInfo,this, tmpHero_Ball);
 			
-			// Every hit deals at least 1 damage.
+			// Every hit deals at least 1 damage, and a finishing hit no more than the hp left.
 			if(beHurtHp<1) beHurtHp=1;
+			if(beHurtHp>myData._hp) beHurtHp=Mathf.CeilToInt(myData._hp);
 			
 			myData._hp -= beHurtHp;
 			
