@@ -130,7 +130,7 @@ public class Dialog : MonoBehaviour
 						index += 3;
 						continue;
 					}
-					else if (index + 7 <= this.tmpString.Length && this.tmpString.Substring(index, 1) == "[" && this.tmpString.Substring(index + 7, 1) == "]")
+					else if (index + 8 <= this.tmpString.Length && this.tmpString.Substring(index, 1) == "[" && this.tmpString.Substring(index + 7, 1) == "]")
 					{
 						this.myString.text += this.tmpString.Substring(index, 8);
 						index += 7;

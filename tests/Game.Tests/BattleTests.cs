@@ -46,6 +46,8 @@ public class BattleTests
 	public void TheIntroShowsTheStageAndItsGoalsThenTheOpeningStoryGivesTheFirstHero()
 	{
 		Load(0);
+		// A line may end with a seven-character bracketed word.
+		StoryReader.Data[1]._text[0] += " [sighs]";
 		TestEnv.Play("wait 4");
 		string screen = TestEnv.Screen();
 		Assert.Contains("Introduction/myMapID: - Stage 1 -", screen);
@@ -56,7 +58,8 @@ public class BattleTests
 
 		TestEnv.Play("click Introduction", "wait 3");
 		Assert.Equal(EnumDefine.BattleFieldState.Story_OP, Field.myState);
-		Assert.Contains("myString: The dungeon gate creaks open.", TestEnv.Screen());
+		TestEnv.Play("wait 4");
+		Assert.Contains("myString: The dungeon gate creaks open. Cold air drifts up the stairs. [sighs]", TestEnv.Screen());
 		Taps(8);
 		Assert.Contains("myNewHero/myHeroName: Alden", TestEnv.Screen());
 		Assert.Equal(1, PlayerPrefs.GetInt("0hero_Evolve"));
