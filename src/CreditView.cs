@@ -8,12 +8,17 @@ public class CreditView : MonoBehaviour {
 	public UIPanel scrollView;
 	
 	private Vector3 startPosition;
+	
+	void Awake () {
+		// The tween's starting position is captured once, before the first enable, so each enable
+		// can restart from it.
+		startPosition = animeTweenPosition.gameObject.transform.localPosition;
+	}
+	
 	// Use this for initialization
 	void Start () {
 		//設定Data長度
 		creditTable.ResetCount(DataManager.creditLoader.GetCount());
-		// The tween's starting position is captured once so each enable can restart from it.
-		startPosition = animeTweenPosition.gameObject.transform.localPosition;
 	}
 	
 	// Update is called once per frame

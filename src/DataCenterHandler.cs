@@ -11,7 +11,7 @@ public static class DataCenterHandler {
 	public static void LoadData(bool isOverwrite=false){
 		// Data loads once unless isOverwrite forces a reload.
 		if(!_isReady || isOverwrite){
-			DataManager.LoadData(false);
+			DataManager.LoadData(isOverwrite);
 			_isReady=true;
 		}
 	}

@@ -49,10 +49,9 @@ public class DecorationHero_Cat : MonoBehaviour
             //用寬度當比較基準
             fScale = (float)GameDefine._screenWidth / (float)Screen.width;
         }
-        // Lower y draws in front: depth is 12000 - y, so y = 48 gives 11952. This is computed
-        // before the saved position is loaded, so it uses the pre-load y until the next release of
-        // a drag.
-        myUISprite.depth = 12000 - (int)this.transform.localPosition.y;
+        // Lower y draws in front: depth is 12000 - y, so y = 48 gives 11952. It is taken from the
+        // saved y that is loaded below.
+        myUISprite.depth = 12000 - PlayerPrefs.GetInt("Cat_Y", 48);
         
         // Defaults (62, 48) apply when nothing has been saved yet.
         this.transform.localPosition = new Vector3(PlayerPrefs.GetInt("Cat_X", 62), PlayerPrefs.GetInt("Cat_Y", 48), 0);

@@ -81,9 +81,15 @@ public class EvolutionPage : MonoBehaviour {
 		PlayerInfo player = DataManager.playerInfo;
 		HeroInfo heroInfo = player.GetHeroInfo(myHeroDetail.targetHeroID);
 		
-		// Gems are taken before the effect, but the evolve is applied only after the particle loop
-		// ends.
+		// Gems are taken and the evolve applied before the effect, so closing the page during it
+		// loses nothing and a second tap is checked against the new evolve.
 		player.ReduceGem(cost);
+		heroInfo.AddEvolve(1);
+		// Saved and then reloaded so the stored values are what Refresh redraws.
+		heroInfo.SaveData();
+		heroInfo.LoadData(myHeroDetail.targetHeroID);
+		
+		myHeroDetail.SendMessage("Refresh");
 		
 		myBodyScale.from = new Vector3(1,1,1);
 		myBodyScale.to = new Vector3(1.5f,1.5f,1);
@@ -107,13 +113,6 @@ public class EvolutionPage : MonoBehaviour {
 			// Ten spawns 0.03 s apart take about 0.3 s, inside the 0.4 s scale tween.
 			yield return new WaitForSeconds(0.03f);
 		}
-		
-		heroInfo.AddEvolve(1);
-		// Saved and then reloaded so the stored values are what Refresh redraws.
-		heroInfo.SaveData();
-		heroInfo.LoadData(myHeroDetail.targetHeroID);
-		
-		myHeroDetail.SendMessage("Refresh");
 	}
 	
 	

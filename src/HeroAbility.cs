@@ -41,8 +41,7 @@ public class HeroAbility
 	}
 
 	/// <summary>
-	/// The evolution term multiplies by the stored hero_Original, not the original argument, so it
-	/// depends on an earlier LoadData.
+	/// The final value for the given base, strengthen and evolve plus addEvolve more levels.
 	/// </summary>
 	public int GetFinalValue(
 		int original,
@@ -52,7 +51,7 @@ public class HeroAbility
 	{
 		int hero_Original_ = original;
 		int hero_Buff_Strengthen_ = strengthenReal;
-		int hero_Buff_Evolution_ = ( evolve - 1 + addEvolve ) * hero_Original;
+		int hero_Buff_Evolution_ = ( evolve - 1 + addEvolve ) * hero_Original_;
 
 		int hero_Final_ =
 				hero_Original_ +

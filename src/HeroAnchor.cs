@@ -107,9 +107,8 @@ public class HeroAnchor : MonoBehaviour {
         var tweenPosition = GetComponent<TweenPosition>();
         tweenPosition.from = this.gameObject.transform.localPosition;
         tweenPosition.to = moveTo;
-        // Duration is the x distance at 3000 units per second. It can be negative when the slot
-        // moves right.
-        tweenPosition.duration = (tweenPosition.from - tweenPosition.to).x / 3000f;
+        // Duration is the x distance at 3000 units per second, either way.
+        tweenPosition.duration = Mathf.Abs((tweenPosition.from - tweenPosition.to).x) / 3000f;
         tweenPosition.ResetToBeginning();
         tweenPosition.PlayForward();
 

@@ -145,9 +145,9 @@ public class Loby_Background : MonoBehaviour
         }
         for (int i = 0; i < 150; i++)
         {
-            // Random.Range(-1, 1) with ints returns only -1 or 0, so the horizontal shake only
-            // goes left.
-            myHouseBefore.transform.localPosition = new UnityEngine.Vector3((i / 20f) * UnityEngine.Random.Range(-1, 1), UnityEngine.Random.Range(0f, i / 30f), 0);
+            // Random.Range(-1, 2) with ints returns -1, 0 or 1, so the horizontal shake goes both
+            // ways.
+            myHouseBefore.transform.localPosition = new UnityEngine.Vector3((i / 20f) * UnityEngine.Random.Range(-1, 2), UnityEngine.Random.Range(0f, i / 30f), 0);
             yield return new WaitForSeconds(0.033f);
         }
         mySmokePosition.gameObject.SetActive(true);

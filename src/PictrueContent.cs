@@ -37,10 +37,10 @@ public class PictrueContent : DragViewAnchor
 		}
 
 		m_currentPaper = m_hangerIndex;
-		// The page index is still recorded while inactive, so the right page is loaded by Start or
-		// by the next finished animation.
+		// While inactive no coroutine can start, so the page loads at once.
 		if (!isActiveAndEnabled)
 		{
+			LoadImage();
 			return;
 		}
 

@@ -130,6 +130,7 @@ public class PlayerInfo
         playerGold = GameDefine._preset_Player_Gold;
         playerGem = GameDefine._preset_Player_Gem;
         playerBuildingLv = GameDefine._preset_Player_BuildingLv;
+        accumulationGold = 0;
         unlimitedAdventureLevel = GameDefine._preset_AdventureLevel;
 
         adventureInfos.Clear();

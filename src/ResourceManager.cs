@@ -69,7 +69,13 @@ public class ResourceManager
         yield return www;
 
         AssetBundle sb = www.assetBundle;
-        sb.LoadAll();
+        // A failed load has no bundle. The loaded assets stay in memory after the bundle is unloaded.
+        if (null != sb)
+        {
+            sb.LoadAll();
+            sb.Unload(false);
+        }
+        www.Dispose();
     }
 
 	private void CreateDirectory()
@@ -177,6 +183,7 @@ public class ResourceManager
 			{
 				Debug.Log(www.error);
 				Debug.Log(string.Format("LoadTexture file fail. subPath:{0} fullPath:{1}", subPath, fullPath));
+				www.Dispose();
 				yield break;
 			}
 			ele.texture = www.texture;

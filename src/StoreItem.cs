@@ -147,7 +147,7 @@ public class StoreItem : ContainerFillChild {
 		}
 		else
 		{
-			Debug.LogError(string.Format("Must set Discount Product:{0}, source ProductId:{0}", billingProduct0.ProductIdentifier));
+			Debug.LogError(string.Format("Must set Discount Product:{0}, source ProductId:{1}", m_storeDetail.discountProductId, billingProduct0.ProductIdentifier));
 		}
 
 	}
