@@ -49,12 +49,11 @@ public class DecorationHero_Cat : MonoBehaviour
             //用寬度當比較基準
             fScale = (float)GameDefine._screenWidth / (float)Screen.width;
         }
-        // Lower y draws in front: depth is 12000 - y, so y = 48 gives 11952. It is taken from the
-        // saved y that is loaded below.
-        myUISprite.depth = 12000 - PlayerPrefs.GetInt("Cat_Y", 48);
         
         // Defaults (62, 48) apply when nothing has been saved yet.
         this.transform.localPosition = new Vector3(PlayerPrefs.GetInt("Cat_X", 62), PlayerPrefs.GetInt("Cat_Y", 48), 0);
+        // Lower y draws in front: depth is 12000 - y, so y = 48 gives 11952.
+        myUISprite.depth = 12000 - (int)this.transform.localPosition.y;
         if (PlayerPrefs.GetInt("Cat_isFlip", 0) == 0)
         {
             isFlip = false;

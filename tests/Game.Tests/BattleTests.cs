@@ -117,8 +117,7 @@ public class BattleTests
 		Taps(8);
 		TestEnv.Play("click PreView", "wait 0.5");
 		StartWith(0);
-		HeroAtk atk = DataManager.playerInfo.GetHeroInfo(0).hero_Atk;
-		atk.hero_Atk_final_Min = atk.hero_Atk_final_Max = 100000;
+		TestEnv.OneShot();
 		Shoot();
 		TestEnv.Play("wait 4");
 		Assert.Equal(EnumDefine.BattleFieldState.Story_ED, Field.myState);

@@ -26,17 +26,10 @@ public class ResultTests
 		TestEnv.Play("click PickUp.Close", "wait 0.5");
 	}
 
-	/// <summary>Hero 0 hits hard enough to down the boss in one shot.</summary>
-	static void OneShot()
-	{
-		HeroAtk atk = DataManager.playerInfo.GetHeroInfo(0).hero_Atk;
-		atk.hero_Atk_final_Min = atk.hero_Atk_final_Max = 100000;
-	}
-
 	/// <summary>One shot downs the boss; after the stage clear the result plays, hurried by a tap.</summary>
 	static void Win()
 	{
-		OneShot();
+		TestEnv.OneShot();
 		TestEnv.Play("press TouchDetect 320 730", "release TouchDetect", "wait 4", "click Lite_BattleResult", "wait 1");
 	}
 
@@ -51,7 +44,7 @@ public class ResultTests
 	public void AWonStageLightsItsStarsCountsTheGoldSavesAndOpensTheNextStage()
 	{
 		Start(5);
-		OneShot();
+		TestEnv.OneShot();
 		TestEnv.Play("press TouchDetect 320 730", "release TouchDetect", "wait 1");
 		Assert.True(BattleFieldHandler.myLite_StageClear.gameObject.activeSelf);
 		Assert.Equal(1, Stars.killMonster);

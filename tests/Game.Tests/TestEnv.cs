@@ -38,6 +38,13 @@ static class TestEnv
 		foreach (string line in lines) Commands.Run(line);
 	}
 
+	/// <summary>Hero 0 hits hard enough to down the boss in one shot.</summary>
+	public static void OneShot()
+	{
+		HeroAtk atk = DataManager.playerInfo.GetHeroInfo(0).hero_Atk;
+		atk.hero_Atk_final_Min = atk.hero_Atk_final_Max = 100000;
+	}
+
 	/// <summary>Presses a slider in its middle, drags it to the screen's x and lets go, as a player does.</summary>
 	public static void Slide(string slider, float x)
 	{
