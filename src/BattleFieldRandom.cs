@@ -28,15 +28,15 @@ public class BattleFieldRandom : MonoBehaviour {
 		else{
 			// Counts leading non-null entries; the first null ends the set, so later slots are
 			// never chosen.
-			int randomNumber = 0;
-			for(;randomNumber<10;randomNumber++){
-				if(myRandom[randomNumber] == null)
+			int variantCount = 0;
+			for(;variantCount<10;variantCount++){
+				if(myRandom[variantCount] == null)
 					break;
 			}
-			if(randomNumber != 0){
+			if(variantCount != 0){
 				// With 3 variants, a roll of 0..99 mod 3 picks index 0, 1 or 2.
-				int finalNumber = Random.Range(0,100)%randomNumber;
-				myRandom[finalNumber].gameObject.SetActive(true);
+				int chosenIndex = Random.Range(0,100)%variantCount;
+				myRandom[chosenIndex].gameObject.SetActive(true);
 			}
 		}
 	}
