@@ -43,7 +43,7 @@ public class Dialog : MonoBehaviour
 		float fPlayTime = 0f;
 		while (fPlayTime < fTime)
 		{
-			this.myShake.transform.localPosition = new Vector3((float)UnityEngine.Random.Range(-5, 5), (float)UnityEngine.Random.Range(-10, 10), 0f);
+			this.myShake.transform.localPosition = new Vector3(UnityEngine.Random.Range(-5, 5), UnityEngine.Random.Range(-10, 10), 0f);
 			fPlayTime += 0.016f;
 			float fTimeDoOnce = Time.realtimeSinceStartup;
 			while (Time.realtimeSinceStartup < fTimeDoOnce + 0.016f)
@@ -52,7 +52,6 @@ public class Dialog : MonoBehaviour
 			}
 		}
 		this.myShake.transform.localPosition = new Vector3(0f, 0f, 0f);
-		yield break;
 	}
 
 	/// <summary>
@@ -145,8 +144,7 @@ public class Dialog : MonoBehaviour
 							// and its digit is ignored.
 							if (this.tmpString.Substring(index, 8) == "[faceid:" && this.tmpString.Substring(index + 9, 1) == "]")
 							{
-								UILabel uILabel = this.myString;
-								uILabel.text = uILabel.text + "[00FF00]" + EmotionReader.Data[Convert.ToInt32(this.tmpString.Substring(index + 8, 1))]._emotionString + "[-]";
+								this.myString.text += "[00FF00]" + EmotionReader.Data[Convert.ToInt32(this.tmpString.Substring(index + 8, 1))]._emotionString + "[-]";
 								index += 9;
 								continue;
 							}
@@ -164,8 +162,7 @@ public class Dialog : MonoBehaviour
 						// Two-digit form, e.g. [faceid:12] takes entry 12.
 						if (index + 10 <= myLength && this.tmpString.Substring(index, 8) == "[faceid:" && this.tmpString.Substring(index + 10, 1) == "]")
 						{
-							UILabel uILabel = this.myString;
-							uILabel.text = uILabel.text + "[00FF00]" + EmotionReader.Data[Convert.ToInt32(this.tmpString.Substring(index + 8, 2))]._emotionString + "[-]";
+							this.myString.text += "[00FF00]" + EmotionReader.Data[Convert.ToInt32(this.tmpString.Substring(index + 8, 2))]._emotionString + "[-]";
 							index += 10;
 							continue;
 						}
@@ -213,7 +210,6 @@ public class Dialog : MonoBehaviour
 		{
 			this.myStory.ClearAllCharacter();
 		}
-		yield break;
 	}
 
 	private void Update()
