@@ -149,7 +149,7 @@ public class DragHeroControl : MonoBehaviour
 
     Vector3 GetGoalDistance()
     {
-        return new Vector3((float)(GameDefine._screenWidth / 2), 0f);
+        return new Vector3(GameDefine._screenWidth / 2, 0f);
     }
 
     void OnFinishAnime()

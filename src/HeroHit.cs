@@ -28,7 +28,6 @@ public class HeroHit
     public int GetHit(HeroInfo hero, int lv)
     {
         int hero_Hit_original = (int)(lv * hero.hero_DEX.hero_Final * 0.1f + hero.hero_DEX.hero_Final * 0.2f + 20);
-        int hero_Hit_final = (int)(hero_Hit_original * (1f + hero_Hit_buff_Percent) + hero_Hit_buff_Normal);
-        return hero_Hit_final;
+        return (int)(hero_Hit_original * (1f + hero_Hit_buff_Percent) + hero_Hit_buff_Normal);
     }
 }
