@@ -44,7 +44,7 @@ public class Lava : MonoBehaviour {
 	
 	//battle var
 	private int atk;
-	float time2;
+	float nextLoopSoundTime;
 
 	IEnumerator Start () 
 	{
@@ -128,10 +128,10 @@ public class Lava : MonoBehaviour {
 			Setting();
 		}
 		// Restarts the loop sound every 4.153 s.
-		if(Time.time > time2)
+		if(Time.time > nextLoopSoundTime)
 		{
 			SoundHandler.PlayEffectSound("1541_Lava_loop");
-			time2 = Time.time+4.153f;
+			nextLoopSoundTime = Time.time+4.153f;
 		}
 	}
 

@@ -40,9 +40,9 @@ public class SkillIntroduction : MonoBehaviour
 		botArrow.gameObject.SetActive(false);
 		topArrow.gameObject.SetActive(false);
 
-		var widgetPosition = UICamera.currentCamera.WorldToScreenPoint(position);
-		var localPosition = ScreenTool.GetLocalPosition(widgetPosition.x, widgetPosition.y);
-		bool bShowInDownside = widgetPosition.y < Screen.height / 2;
+		var screenPosition = UICamera.currentCamera.WorldToScreenPoint(position);
+		var localPosition = ScreenTool.GetLocalPosition(screenPosition.x, screenPosition.y);
+		bool bShowInDownside = screenPosition.y < Screen.height / 2;
 		float distance = 0f;
 		if (bShowInDownside)
 		{
@@ -59,8 +59,8 @@ public class SkillIntroduction : MonoBehaviour
 			topArrow.gameObject.SetActive(true);
 		}
 
-		var position2 = skillIntroWidget.transform.localPosition;
-		skillIntroWidget.transform.localPosition = new Vector3(position2.x, localPosition.y - distance);
+		var introPosition = skillIntroWidget.transform.localPosition;
+		skillIntroWidget.transform.localPosition = new Vector3(introPosition.x, localPosition.y - distance);
 	}
 
 	public void Show()
