@@ -115,12 +115,7 @@ public class Story : MonoBehaviour
 					// Heroes not yet evolved still use the _1 sprite, e.g. evolve 0 gives
 					// "name_1".
 					tmpEvolve = ((tmpEvolve >= 1) ? tmpEvolve : 1);
-					tmpString = string.Concat(new object[]
-					{
-						HeroLiteReader.Data[StoryReader.Data[this.storyID]._characterID[this.indexOfDialog]]._spriteName,
-						"_",
-						tmpEvolve
-					});
+					tmpString = HeroLiteReader.Data[StoryReader.Data[this.storyID]._characterID[this.indexOfDialog]]._spriteName + "_" + tmpEvolve;
 				}
 				else
 				{
@@ -203,7 +198,6 @@ public class Story : MonoBehaviour
 			}
 		}
 		base.SendMessage("Close");
-		yield break;
 	}
 
 	public void Open(int _storyID = -1)
@@ -251,7 +245,6 @@ public class Story : MonoBehaviour
 			TutorialHandler.CheckStoryEnd_NotBattle();
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
-		yield break;
 	}
 
 	/// <summary>
