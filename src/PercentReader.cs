@@ -36,7 +36,7 @@ public static class PercentReader
 			
 			Data[tmp_id]._id = tmp_id;						//0
 			Data[tmp_id]._type = item[1];				//1
-			for(int j=0 ; j<11 ; j++)
+			for(int j=0 ; j<Data[tmp_id]._Value.Length ; j++)
 			Data[tmp_id]._Value[j] = (float)Convert.ToDouble(item[2+j]);
 		}
 	}
@@ -48,18 +48,16 @@ public static class PercentReader
 	/// </summary>
 	public static float Calculate(EnumDefine.Percent type,float value)
 	{
-		for(int i=1;i<11;i++)
+		for(int i=1;i<Data[(int)type]._Value.Length;i++)
 		{
 			if(value<Data[(int)type]._Value[i])
 			{
-				float tmpWhere = (float)i*0.1f;
-				float prevWhere = (float)(i-1)*0.1f;
+				float tmpWhere = i*0.1f;
+				float prevWhere = (i-1)*0.1f;
 				float tmpTop = Data[(int)type]._Value[i];
 				float prevTop = Data[(int)type]._Value[i-1];
 				
-				float result = (value -prevTop) * (tmpWhere-prevWhere) / (tmpTop-prevTop) + prevWhere;
-				
-				return result;
+				return (value -prevTop) * (tmpWhere-prevWhere) / (tmpTop-prevTop) + prevWhere;
 			}
 		}
 
