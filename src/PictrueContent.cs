@@ -78,16 +78,15 @@ public class PictrueContent : DragViewAnchor
 		Texture2D drawTex = ResourceManager.Instance.LoadTexture(drawPicPath, TextureFormat.RGBA4444);
 		drawPic.mainTexture = drawTex;
 
-		Texture2D nameTex = ResourceManager.Instance.LoadTexture(textPicPath, TextureFormat.RGBA4444);
-		textPic.mainTexture = nameTex;
+		Texture2D textTex = ResourceManager.Instance.LoadTexture(textPicPath, TextureFormat.RGBA4444);
+		textPic.mainTexture = textTex;
 	}
 
 	private string GetComicPath(int loadPaper)
 	{
 		// Chapter and page are zero-padded to four digits, so chapter 3, page 12 gives
 		// "Textures/Comic/0003_0012".
-		string commentPath = string.Format("Textures/Comic/{0:0000}_{1:0000}", storyPage.GetCurrentChapter(), loadPaper);
-		return commentPath;
+		return string.Format("Textures/Comic/{0:0000}_{1:0000}", storyPage.GetCurrentChapter(), loadPaper);
 	}
 
 	// Use this for initialization

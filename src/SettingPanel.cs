@@ -63,9 +63,9 @@ public class SettingPanel : MonoBehaviour {
 	public void OnFbButtonClick() {
 		// OpenURL runs before the second time read; if under 2 s of level time pass, the web page
 		// also opens.
-		float a = Time.timeSinceLevelLoad;
+		float startTime = Time.timeSinceLevelLoad;
 		Application.OpenURL("fb://profile/000000000000000");
-		if(Time.timeSinceLevelLoad - a <= 2)
+		if(Time.timeSinceLevelLoad - startTime <= 2)
 		{
 			Application.OpenURL("https://www.facebook.com/examplegamepage");
 		}
@@ -80,8 +80,8 @@ public class SettingPanel : MonoBehaviour {
 		
 		// Both reads happen after the twitter OpenURL with nothing between, so the web link always
 		// opens too.
-		float a = Time.timeSinceLevelLoad;
-		if(Time.timeSinceLevelLoad - a <= 2)
+		float startTime = Time.timeSinceLevelLoad;
+		if(Time.timeSinceLevelLoad - startTime <= 2)
 		{
 			Application.OpenURL(string.Format("http://www.twitter.com/{0}", id));
 		}

@@ -12,8 +12,8 @@ public class TweenScaleButton : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		GameObject obj = Resources.Load("Prefabs/SampleTweenScale") as GameObject;
-		var tweenScale = obj.GetComponent<TweenScale>();
+		GameObject samplePrefab = Resources.Load("Prefabs/SampleTweenScale") as GameObject;
+		var sampleTween = samplePrefab.GetComponent<TweenScale>();
 
 		var tw = gameObject.GetComponent<TweenScale>();
 		if (tw == null)
@@ -21,9 +21,9 @@ public class TweenScaleButton : MonoBehaviour
 			tw = gameObject.AddComponent<TweenScale>();
 		}
 
-		tw.animationCurve = tweenScale.animationCurve;
-		tw.to = tweenScale.to;
-		tw.duration = tweenScale.duration;
+		tw.animationCurve = sampleTween.animationCurve;
+		tw.to = sampleTween.to;
+		tw.duration = sampleTween.duration;
 		tw.ResetToBeginning();
 		// Disabled so the tween does not play on load, only on click.
 		tw.enabled = false;
