@@ -44,7 +44,7 @@ public class DataLoader<TValue> where TValue : AssetData, new()
 
 			TValue classInstance = new TValue();
 
-			AssetData data = (AssetData)classInstance;
+			AssetData data = classInstance;
 			if( data == null )
 			{
 				Debug.LogError( string.Format( "class not implement AssetData. class:{0}", classInstance.ToString() ) );

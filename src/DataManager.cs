@@ -128,8 +128,7 @@ public static class DataManager
 			Debug.LogError( "GetTextByStringId fail. DataManager is not ready. Please do LoadData first." );
 
 		string text = textAssetLoader.GetData( stringId ).GetText( gameInfo.language );
-		string newText = ModifyStringKeyWord( text );
-		return newText;
+		return ModifyStringKeyWord( text );
 	}
 
 	/// <summary>

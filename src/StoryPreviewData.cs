@@ -46,15 +46,15 @@ public class StoryPreviewData : AssetData
 	/// Columns: 0 id, 1 chapter text, 2 title text, 3 description text, 4 picture, 5 page count, 6
 	/// enabled.
 	/// </summary>
-	public override void OnCreateData(RowData array)
+	public override void OnCreateData(RowData row)
 	{
-		id = array.GetInt(0);
-		chapterStringId = array.GetInt(1);
-		titleStringId = array.GetInt(2);
-		descriptionStringId = array.GetInt(3);
-		picName = array.GetString(4);
-		paperCount = array.GetInt(5);
-		isEnable = array.GetBool(6);
+		id = row.GetInt(0);
+		chapterStringId = row.GetInt(1);
+		titleStringId = row.GetInt(2);
+		descriptionStringId = row.GetInt(3);
+		picName = row.GetString(4);
+		paperCount = row.GetInt(5);
+		isEnable = row.GetBool(6);
 	}
 
 	/// <summary>
