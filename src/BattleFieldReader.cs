@@ -85,14 +85,14 @@ public static class BattleFieldReader {
 	}
 	
 	public static int GetMaxStar(){
-		return _totalBattleField*3;
+		return _totalBattleField*GameDefine.OneBattleStarCount;
 	}
 	
 	/// <summary>
 	/// Every chapter is 25 stages of 3 stars, so 75.
 	/// </summary>
 	public static int GetChapterMaxStar(int chapterId){
-		return 25*3;
+		return GameDefine.OneChapterBattleCount*GameDefine.OneBattleStarCount;
 	}
 
 	public static int GetChapterLockStar(int chapterId){
