@@ -277,7 +277,7 @@ public class BattleResult : MonoBehaviour {
 			int 	stagePlaying = BattleFieldHandler.myBattleField.battleFieldId;
 			playerInfo.FinishStage(stagePlaying, ThreeStarHandler.myThreeStarSystem.isReachedList);
 			
-			int nextStage 	= (int)playerInfo.GetNextStageId(stagePlaying);
+			int nextStage 	= playerInfo.GetNextStageId(stagePlaying);
 			// Past the last stage there is nothing to load, so the player returns to the village.
 			if(nextStage < BattleFieldReader._totalBattleField){
 				
@@ -295,7 +295,7 @@ public class BattleResult : MonoBehaviour {
 				BackToVillage();
 			}
 		}else{
-			bool quitLoop = true;
+			bool noStageFound = true;
 			if(Random.Range(0, 100) >= 66){
 				playerInfo.AddAdventureLevel(1);
 			}
@@ -309,7 +309,7 @@ public class BattleResult : MonoBehaviour {
 					BattleFieldHandler._targetMapID 	= random + i;
 					BattleFieldHandler.LoadRoundReward(true);
 					Time.timeScale 	= 1;
-					quitLoop 		= false;
+					noStageFound 	= false;
 					
 					playerInfo.SaveData();
 					Application.LoadLevel(BattleFieldReader.GetData(BattleFieldHandler._targetMapID));
@@ -317,14 +317,14 @@ public class BattleResult : MonoBehaviour {
 				}
 			}
 			
-			if(quitLoop){
+			if(noStageFound){
 				for(int i = 0;i < random;i++){
 					if(BattleFieldReader.IsAdventure(i)){
 						BattleFieldHandler._isStoryMode 	= false;
 						BattleFieldHandler._targetMapID 	= i;
 						BattleFieldHandler.LoadRoundReward(true);
 						Time.timeScale 	= 1;
-						quitLoop 		= false;
+						noStageFound 	= false;
 						
 						playerInfo.SaveData();
 						Application.LoadLevel(BattleFieldReader.GetData(BattleFieldHandler._targetMapID));
@@ -334,7 +334,7 @@ public class BattleResult : MonoBehaviour {
 			}
 			
 			// Reached only when no stage in that range is an adventure stage.
-			if(quitLoop){
+			if(noStageFound){
 				SystemMessageHandler.CallMessage(DataManager.GetTextByStringId(10), false);
 			}
 		}
