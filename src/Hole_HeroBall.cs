@@ -51,10 +51,10 @@ public class Hole_HeroBall : MonoBehaviour {
 		}
 	}
 
-	public void LoadData(int tmpHeroID,int i,float tmpf)
+	public void LoadData(int tmpHeroID,int tmpPlace,float tmpAngle)
 	{
-		angle = tmpf;
-		place = i;
+		angle = tmpAngle;
+		place = tmpPlace;
 		heroID = tmpHeroID;
 		myUISprite.spriteName = HeroLiteReader.GetEvolveSpriteName(tmpHeroID);
 		// Later balls sit on higher depths, hero at odd and glass at even, so each new ball draws

@@ -25,8 +25,8 @@ public class PickUp : MonoBehaviour {
 	
 	}
 
-	public void HeadIconClick(Pick_HeadIcon myPick_HeadIcon){
-		BattleFieldHandler.myBattleFieldChooseHero.CheckNewHero(myPick_HeadIcon.heroID);
+	public void HeadIconClick(Pick_HeadIcon tmpPick_HeadIcon){
+		BattleFieldHandler.myBattleFieldChooseHero.CheckNewHero(tmpPick_HeadIcon.heroID);
 	}
 
 	/// <summary>
