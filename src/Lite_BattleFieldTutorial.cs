@@ -73,11 +73,11 @@ public class Lite_BattleFieldTutorial : MonoBehaviour
 	{
 		if (this.myType == Lite_BattleFieldTutorial.Type.Operation)
 		{
-			TutorialDetailData dataByIndex = DataManager.tutorialDetailLoader.GetDataByIndex(this.tutodialID);
-			this.titleLabel.stringID = dataByIndex.titleId;
-			this.descLabel.stringID = dataByIndex.descriptionId;
-			this.schematicAnimation.GetComponent<UISprite>().spriteName = dataByIndex.firstPicName;
-			this.schematicAnimation.namePrefix = dataByIndex.picPrefixName;
+			TutorialDetailData tutorialDetail = DataManager.tutorialDetailLoader.GetDataByIndex(this.tutodialID);
+			this.titleLabel.stringID = tutorialDetail.titleId;
+			this.descLabel.stringID = tutorialDetail.descriptionId;
+			this.schematicAnimation.GetComponent<UISprite>().spriteName = tutorialDetail.firstPicName;
+			this.schematicAnimation.namePrefix = tutorialDetail.picPrefixName;
 			this.titleLabel.enabled = true;
 		}
 		else
@@ -89,9 +89,9 @@ public class Lite_BattleFieldTutorial : MonoBehaviour
 			this.myPicBG.width = 510;
 			this.myPicBG.height = 326;
 			this.myPicBG.transform.localPosition = new Vector3(0f, -415f, 0f);
-			UISprite component = this.schematicAnimation.GetComponent<UISprite>();
-			component.atlas = this.myUIAtlas;
-			component.spriteName = heroInfo.GetSkillAnimePrefixName() + "1";
+			UISprite schematicSprite = this.schematicAnimation.GetComponent<UISprite>();
+			schematicSprite.atlas = this.myUIAtlas;
+			schematicSprite.spriteName = heroInfo.GetSkillAnimePrefixName() + "1";
 			this.schematicAnimation.namePrefix = heroInfo.GetSkillAnimePrefixName();
 			this.myHeroPic.gameObject.SetActive(true);
 			this.myHeroPic.spriteName = HeroLiteReader.Data[this.tutodialID]._spriteName + "_1";
@@ -130,7 +130,6 @@ public class Lite_BattleFieldTutorial : MonoBehaviour
 		}
 		yield return new WaitForSeconds(0.2f);
 		base.gameObject.SetActive(false);
-		yield break;
 	}
 
 	private void OnClick()
