@@ -34,7 +34,6 @@ public class NewHero : MonoBehaviour
 		{
 			yield return null;
 		}
-		yield break;
 	}
 
 	/// <summary>
@@ -61,7 +60,6 @@ public class NewHero : MonoBehaviour
 		}
 		base.gameObject.SetActive(false);
 		Time.timeScale = 1f;
-		yield break;
 	}
 
 	/// <summary>
