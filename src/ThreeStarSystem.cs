@@ -104,7 +104,7 @@ public class ThreeStarSystem : MonoBehaviour {
 				myStarLabel[i].text=starString[i];
 			}
 			else if(starCondition[i]==EnumDefine.ThreeStarType.Win){
-				myStarLabel[i].text=starString[i]+" "+DataManager.GetTextByStringId((int)(winCondition+winStringFileStartValue));
+				myStarLabel[i].text=starString[i]+" "+DataManager.GetTextByStringId(winCondition+winStringFileStartValue);
 			}
 			else{
 				// Numeric goals are formatted as {0} target and {1} current value.
