@@ -246,8 +246,8 @@ public class Lite_BattleResult : MonoBehaviour
 
             StatusLabel myStatusLabel0 = NGUITools.AddChild(myStatusLabelStartPosition, myOriginalStatusLabel.gameObject).GetComponent<StatusLabel>();
             myStatusLabel0.myUILabel.text = "ATK + " + string.Format("{0:0.0%}", tmpValue);
-            // The false argument is passed so these short gaps behave differently from the others.
-            // What it does is not shown here.
+            // The false argument keeps a tap from cutting these short waits: they always run their
+            // full time.
             yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(0.1f, false));
             StatusLabel myStatusLabel1 = NGUITools.AddChild(myStatusLabelStartPosition, myOriginalStatusLabel.gameObject).GetComponent<StatusLabel>();
             myStatusLabel1.myUILabel.text = "HP + " + string.Format("{0:0.0%}", tmpValue);
