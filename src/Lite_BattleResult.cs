@@ -132,7 +132,7 @@ public class Lite_BattleResult : MonoBehaviour
             myThreeStarCondition.ResetToBeginning();
             myThreeStarScale.ResetToBeginning();
             
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < GameDefine.OneBattleStarCount; i++)
             {
                 myStarLabel[i].text          = ThreeStarHandler.myThreeStarSystem.myStarLabel[i].text;
                 // Every star starts off. GameWin turns on only the reached ones.
@@ -216,7 +216,7 @@ public class Lite_BattleResult : MonoBehaviour
 
         int tmpCount = 0;
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < GameDefine.OneBattleStarCount; i++)
         {
             if(ThreeStarHandler.myThreeStarSystem.isReachedList[i])
             {

@@ -93,7 +93,7 @@ public class ThreeStarSystem : MonoBehaviour {
 	/// shows a lit star and a yellow gradient label, otherwise a grey one.
 	/// </summary>
 	public void UpdateData(){
-		for(int i=0;i<3;i++){
+		for(int i=0;i<GameDefine.OneBattleStarCount;i++){
 			starCondition[i]=BattleFieldReader.Data[BattleFieldHandler.myBattleField.battleFieldId]._starCondition[i];
 			starValue[i]=BattleFieldReader.Data[BattleFieldHandler.myBattleField.battleFieldId]._starValue[i];
 			starString[i]=DataManager.GetTextByStringId((int)starCondition[i]+starStringFileStartValue);
