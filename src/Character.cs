@@ -35,20 +35,20 @@ public class Character : MonoBehaviour
 	/// </summary>
 	private IEnumerator Shake(float fTime)
 	{
-		float f = 0f;
-		while (f < fTime)
+		float elapsed = 0f;
+		while (elapsed < fTime)
 		{
-			((Component)myShake).transform.localPosition = new Vector3(Random.Range(-5, 5), Random.Range(-10, 10), 0f);
+			myShake.transform.localPosition = new Vector3(Random.Range(-5, 5), Random.Range(-10, 10), 0f);
 			// The elapsed time is counted in fixed 0.016 steps, not measured, so a slow frame does
 			// not shorten the shake.
-			f += 0.016f;
+			elapsed += 0.016f;
 			float start = Time.realtimeSinceStartup;
 			while (Time.realtimeSinceStartup < start + 0.016f)
 			{
 				yield return null;
 			}
 		}
-		((Component)myShake).transform.localPosition = new Vector3(0f, 0f, 0f);
+		myShake.transform.localPosition = new Vector3(0f, 0f, 0f);
 	}
 
 	public void OnCall(bool isOnCall)
@@ -82,7 +82,7 @@ public class Character : MonoBehaviour
 	{
 		if (totalCharacter == 1)
 		{
-			((Component)mySelf).transform.localPosition = new Vector3(0f, y, 0f);
+			mySelf.transform.localPosition = new Vector3(0f, y, 0f);
 		}
 		else if (totalCharacter == 2)
 		{
@@ -90,14 +90,14 @@ public class Character : MonoBehaviour
 			{
 				// Tweens start from the current position, so a move that is interrupted continues
 				// from wherever the sprite is.
-				myTweenPosition.from = ((Component)mySelf).transform.localPosition;
+				myTweenPosition.from = mySelf.transform.localPosition;
 				myTweenPosition.to = new Vector3(-120f, y, 0f);
 				myTweenPosition.ResetToBeginning();
 				myTweenPosition.PlayForward();
 			}
 			else if (myPosition == 1)
 			{
-				myTweenPosition.from = ((Component)mySelf).transform.localPosition;
+				myTweenPosition.from = mySelf.transform.localPosition;
 				myTweenPosition.to = new Vector3(120f, y, 0f);
 				myTweenPosition.ResetToBeginning();
 				myTweenPosition.PlayForward();
@@ -107,21 +107,21 @@ public class Character : MonoBehaviour
 		{
 			if (myPosition == 0)
 			{
-				myTweenPosition.from = ((Component)mySelf).transform.localPosition;
+				myTweenPosition.from = mySelf.transform.localPosition;
 				myTweenPosition.to = new Vector3(-180f, y, 0f);
 				myTweenPosition.ResetToBeginning();
 				myTweenPosition.PlayForward();
 			}
 			else if (myPosition == 1)
 			{
-				myTweenPosition.from = ((Component)mySelf).transform.localPosition;
+				myTweenPosition.from = mySelf.transform.localPosition;
 				myTweenPosition.to = new Vector3(180f, y, 0f);
 				myTweenPosition.ResetToBeginning();
 				myTweenPosition.PlayForward();
 			}
 			else if (myPosition == 2)
 			{
-				((Component)mySelf).transform.localPosition = new Vector3(0f, y, 0f);
+				mySelf.transform.localPosition = new Vector3(0f, y, 0f);
 			}
 		}
 		else
@@ -132,28 +132,28 @@ public class Character : MonoBehaviour
 			}
 			if (myPosition == 0)
 			{
-				myTweenPosition.from = ((Component)mySelf).transform.localPosition;
+				myTweenPosition.from = mySelf.transform.localPosition;
 				myTweenPosition.to = new Vector3(-210f, y, 0f);
 				myTweenPosition.ResetToBeginning();
 				myTweenPosition.PlayForward();
 			}
 			else if (myPosition == 1)
 			{
-				myTweenPosition.from = ((Component)mySelf).transform.localPosition;
+				myTweenPosition.from = mySelf.transform.localPosition;
 				myTweenPosition.to = new Vector3(210f, y, 0f);
 				myTweenPosition.ResetToBeginning();
 				myTweenPosition.PlayForward();
 			}
 			else if (myPosition == 2)
 			{
-				myTweenPosition.from = ((Component)mySelf).transform.localPosition;
+				myTweenPosition.from = mySelf.transform.localPosition;
 				myTweenPosition.to = new Vector3(-70f, y, 0f);
 				myTweenPosition.ResetToBeginning();
 				myTweenPosition.PlayForward();
 			}
 			else if (myPosition == 3)
 			{
-				myTweenPosition.from = ((Component)mySelf).transform.localPosition;
+				myTweenPosition.from = mySelf.transform.localPosition;
 				myTweenPosition.to = new Vector3(70f, y, 0f);
 				myTweenPosition.ResetToBeginning();
 				myTweenPosition.PlayForward();
