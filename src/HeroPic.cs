@@ -41,8 +41,8 @@ public class HeroPic : MonoBehaviour {
     public void Refresh()
     {
         string picSpriteName = m_heroInfo.GetSpriteName();
-        Texture2D sprite = Resources.Load(string.Format("Textures/Character/{0}", picSpriteName)) as Texture2D;
-        m_heroPic.mainTexture = sprite;
+        Texture2D texture = Resources.Load(string.Format("Textures/Character/{0}", picSpriteName)) as Texture2D;
+        m_heroPic.mainTexture = texture;
 
         SetHeroPicPosition();
     }
