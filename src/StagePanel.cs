@@ -53,9 +53,9 @@ public class StagePanel : MonoBehaviour
         chpaterItem.ResetCurrentChapterId(chapterId);
         // The path comes from the chapter id; chapter 3 loads "Textures/Chapter/Chapter3.jpg". The
         // same texture feeds the background and its mask.
-        Texture2D t = ResourceManager.Instance.LoadTexture(string.Format("Textures/Chapter/Chapter{0}.jpg", chapterId), TextureFormat.RGBA4444);
-        backgroundTexture.mainTexture = t;
-        maskBackgroundTexture.mainTexture = t;
+        Texture2D chapterTexture = ResourceManager.Instance.LoadTexture(string.Format("Textures/Chapter/Chapter{0}.jpg", chapterId), TextureFormat.RGBA4444);
+        backgroundTexture.mainTexture = chapterTexture;
+        maskBackgroundTexture.mainTexture = chapterTexture;
     }
 
     void OnEnable()
