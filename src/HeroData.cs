@@ -35,8 +35,8 @@ public class HeroData
         m_defineData = HeroLiteReader.Data[id];
         // Evolve 0 means not owned (see Owned).
         evolve = PlayerPrefs.GetInt(id + "hero_Evolve", 0);
-        // Heroes with no saved level start at SetSpecialLv, 1 for most.
-        lv = PlayerPrefs.GetInt(id + "hero_Lv", SetSpecialLv(id));
+        // Heroes with no saved level start at GetSpecialLv, 1 for most.
+        lv = PlayerPrefs.GetInt(id + "hero_Lv", GetSpecialLv(id));
 
         // Must run after lv and evolve are read, because HeroStrengthen works out heroMax from
         // them.
@@ -123,20 +123,20 @@ public class HeroData
     /// <summary>
     /// Default starting level: hero 4 starts at 9, hero 7 at 6, all others at 1.
     /// </summary>
-    protected int SetSpecialLv(int hero_id)
+    protected int GetSpecialLv(int hero_id)
     {
-        int add = 1;
+        int startLv = 1;
 
         switch (hero_id)
         {
             case 4:
-                add = 9;
+                startLv = 9;
                 break;
             case 7:
-                add = 6;
+                startLv = 6;
                 break;
         }
 
-        return add;
+        return startLv;
     }
 }
