@@ -70,7 +70,7 @@ public class ChapterItem: ContainerFillChild
         int maxStar = BattleFieldReader.GetChapterMaxStar(m_chapterId);
         this.showStarLabel.text = string.Format("[b]{0} / {1}", showStar, maxStar);
         // Title string ids follow chapter order: chapter 1 uses id 100, chapter 3 uses id 102.
-        titleLabel.stringID = 100 + (m_chapterId - 1);
+        titleLabel.stringID = GameDefine.ChapterTitleStartStringId + (m_chapterId - 1);
 
         string spriteName = string.Format("ThumbnailCh{0}", m_chapterId);
         this.picSprite.spriteName = spriteName;
