@@ -195,9 +195,9 @@ public class PlayerInfo
             return;
         }
         playerGold += value;
-        if (playerGold > 999999999)
+        if (playerGold > GameDefine.MaxGold)
         {
-            playerGold = 999999999;
+            playerGold = GameDefine.MaxGold;
         }
         accumulationGold += value;
         // If the lifetime total wraps past int.MaxValue into negative numbers, it is pinned at
@@ -421,7 +421,7 @@ public class PlayerInfo
             Debug.Log(string.Format("FinishStage Fail, adventure == null. stageId:{0}", stageId));
             return;
         }
-        if(starList.Length != 3)
+        if(starList.Length != GameDefine.OneBattleStarCount)
         {
             Debug.Log(string.Format("FinishStage Fail, starList.Length != StarMax. stageId:{0}, starList.Length{1}", stageId, starList.Length));
             return;
@@ -447,11 +447,11 @@ public class PlayerInfo
         // chapter. Stage ids 24, 49 and so on end a chapter, and 75 stars means every stage in it
         // has three stars.
         int chapterIndex = adventure.chapterId - 1;
-        if((stageId + 1) % 25 == 0)
+        if((stageId + 1) % GameDefine.OneChapterBattleCount == 0)
         {
             SelfGameService.Instance.ReportProgress((AchievementType)(AchievementType.Chapter1 + chapterIndex), 100);
         }
-        if(starAmount == 3 && GetTotalStarByChapterId(adventure.chapterId) == (3 * 25))
+        if(starAmount == GameDefine.OneBattleStarCount && GetTotalStarByChapterId(adventure.chapterId) == (GameDefine.OneBattleStarCount * GameDefine.OneChapterBattleCount))
         {
             SelfGameService.Instance.ReportProgress((AchievementType)(AchievementType.ChapterAll1 + chapterIndex), 100);
         }
