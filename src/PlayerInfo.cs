@@ -278,7 +278,7 @@ public class PlayerInfo
     /// </summary>
     public float GetExpPercent()
     {
-        return (float)playerExp / (float)playerMaxExp;
+        return (float)playerExp / playerMaxExp;
     }
 
     /// <summary>
@@ -313,8 +313,7 @@ public class PlayerInfo
     /// </summary>
     public float GetStarBuffEffect()
     {
-        float starBuffEffect = Mathf.Pow(1.7f, GetTotalStar() / (75f + (GetTotalStar() / 60f)));
-        return starBuffEffect;
+        return Mathf.Pow(1.7f, GetTotalStar() / (75f + (GetTotalStar() / 60f)));
     }
 
     public float GetBuildingEffect()
@@ -330,8 +329,7 @@ public class PlayerInfo
     //i = 0 是獲得下一星數所提升的效果 ， i 不等於0可以看 i 星後所有提升的效果
     public float GetStarLevelUpEffect(int i = 0)
     {
-        float starEffect = Mathf.Pow(1.7f, (GetTotalStar() + i) / (75f + ((GetTotalStar() + i) / 60f))) - Mathf.Pow(1.7f, (GetTotalStar()) / (75f + ((GetTotalStar()) / 60f)));
-        return starEffect;
+        return Mathf.Pow(1.7f, (GetTotalStar() + i) / (75f + ((GetTotalStar() + i) / 60f))) - Mathf.Pow(1.7f, (GetTotalStar()) / (75f + ((GetTotalStar()) / 60f)));
     }
 
     /// <summary>
@@ -349,9 +347,7 @@ public class PlayerInfo
     /// </summary>
     public int GetTotalStarByStageID(int stageID)
     {
-        int star = adventureInfos[stageID].starAmount;
-
-        return star;
+        return adventureInfos[stageID].starAmount;
     }
 
     public int GetTotalStarByChapterId(int chapterId)
@@ -449,11 +445,11 @@ public class PlayerInfo
         int chapterIndex = adventure.chapterId - 1;
         if((stageId + 1) % GameDefine.OneChapterBattleCount == 0)
         {
-            SelfGameService.Instance.ReportProgress((AchievementType)(AchievementType.Chapter1 + chapterIndex), 100);
+            SelfGameService.Instance.ReportProgress(AchievementType.Chapter1 + chapterIndex, 100);
         }
         if(starAmount == GameDefine.OneBattleStarCount && GetTotalStarByChapterId(adventure.chapterId) == (GameDefine.OneBattleStarCount * GameDefine.OneChapterBattleCount))
         {
-            SelfGameService.Instance.ReportProgress((AchievementType)(AchievementType.ChapterAll1 + chapterIndex), 100);
+            SelfGameService.Instance.ReportProgress(AchievementType.ChapterAll1 + chapterIndex, 100);
         }
     }
 
