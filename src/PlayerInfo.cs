@@ -326,10 +326,10 @@ public class PlayerInfo
         return GetStarBuffEffect() + GetBuildingEffect();
     }
 
-    //i = 0 是獲得下一星數所提升的效果 ， i 不等於0可以看 i 星後所有提升的效果
-    public float GetStarLevelUpEffect(int i = 0)
+    //starUpCount = 0 是獲得下一星數所提升的效果 ， starUpCount 不等於0可以看 starUpCount 星後所有提升的效果
+    public float GetStarLevelUpEffect(int starUpCount = 0)
     {
-        return Mathf.Pow(1.7f, (GetTotalStar() + i) / (75f + ((GetTotalStar() + i) / 60f))) - Mathf.Pow(1.7f, (GetTotalStar()) / (75f + ((GetTotalStar()) / 60f)));
+        return Mathf.Pow(1.7f, (GetTotalStar() + starUpCount) / (75f + ((GetTotalStar() + starUpCount) / 60f))) - Mathf.Pow(1.7f, (GetTotalStar()) / (75f + ((GetTotalStar()) / 60f)));
     }
 
     /// <summary>
@@ -621,12 +621,12 @@ public class PlayerInfo
     {
         List<int> ownedHeroIds = GetOwnedHeroIds();
         int heroIndex = ownedHeroIds.FindIndex(x => x == heroId);
-        int nextHeroIdIndex = heroIndex - 1;
-        if (nextHeroIdIndex < 0)
+        int preHeroIdIndex = heroIndex - 1;
+        if (preHeroIdIndex < 0)
         {
-            nextHeroIdIndex = ownedHeroIds.Count - 1;
+            preHeroIdIndex = ownedHeroIds.Count - 1;
         }
-        return ownedHeroIds[nextHeroIdIndex];
+        return ownedHeroIds[preHeroIdIndex];
     }
 
     /// <summary>
