@@ -36,8 +36,8 @@ public class DecorationHero_Ice : MonoBehaviour
         if (isReady)
         {
             isReady = false;
-            int num = Random.Range(0, 100);
-            // A tap wins over isHeroSlash, which wins over the roll. num is 0 to 99, so Idle gets
+            int roll = Random.Range(0, 100);
+            // A tap wins over isHeroSlash, which wins over the roll. roll is 0 to 99, so Idle gets
             // 90%, WatchBook 5% and LookHero 5%.
             if (isBooking)
             {
@@ -47,11 +47,11 @@ public class DecorationHero_Ice : MonoBehaviour
             {
                 SendMessage("KeepLookHero");
             }
-            else if (num < 90)
+            else if (roll < 90)
             {
                 SendMessage("Idle");
             }
-            else if (num < 95)
+            else if (roll < 95)
             {
                 SendMessage("WatchBook");
             }
