@@ -32,7 +32,7 @@ public class GoldBar : MonoBehaviour
         {
             // The adjuster takes the missing fraction: 300 of 1000 gold gives 0.7. Holding more
             // gold than the cost gives a negative value.
-            mySlicedPercentageAdjuster.LoadData((float)(1f - (float)haveGold / (float)goldCost));
+            mySlicedPercentageAdjuster.LoadData(1f - (float)haveGold / (float)goldCost);
             myGoldLabel.text = haveGold.ToString() + "/" + goldCost.ToString();
         }
         else

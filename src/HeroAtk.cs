@@ -71,7 +71,7 @@ public class HeroAtk
             _hero_Atk_final_Min = _hero_Atk_final_Max;
         }
 
-        return (int)((_hero_Atk_final_Min + _hero_Atk_final_Max) / 2);
+        return (_hero_Atk_final_Min + _hero_Atk_final_Max) / 2;
     }
 
     // 招式攻擊力
@@ -134,7 +134,7 @@ public class HeroAtk
             if (HeroLiteReader.Data[hero.id]._tallentID == 4) // 魔女
             {
                 // 對魔王類怪物轉職前的職業分類攻擊力1.85倍 (魔王類怪物:怪物名稱前有(BOSS)的Boss怪物。)
-                damage = (float)(damage * 1.85f);
+                damage = damage * 1.85f;
             }
             else
             {
