@@ -101,8 +101,7 @@ public class HeroPage : MonoBehaviour
 
         string picSpriteName = m_heroInfo.GetSpriteName();
 
-        Texture2D sprite = Resources.Load(string.Format("Textures/Character/{0}", picSpriteName)) as Texture2D;
-        backgroundHeroPic.mainTexture = sprite;
+        backgroundHeroPic.mainTexture = Resources.Load(string.Format("Textures/Character/{0}", picSpriteName)) as Texture2D;
 
         heroElement.spriteName = EnumDefine.GetUISpriteElement(m_heroInfo.GetElement());
         heroTitle.text = HeroLiteReader.GetHeroTitle(heroId);
