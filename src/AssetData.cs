@@ -3,7 +3,7 @@
 /// </summary>
 public abstract class AssetData
 {
-	public abstract void OnCreateData( RowData sArray );
+	public abstract void OnCreateData( RowData row );
 
 	/// <summary>
 	/// A row that returns true here is dropped after it is built and never stored.

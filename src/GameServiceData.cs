@@ -8,11 +8,11 @@ public class GameServiceData : AssetData
 	/// <summary>
 	/// Columns: 0 id, 1 shared id, 2 Android id, 3 iOS id.
 	/// </summary>
-	public override void OnCreateData( RowData sArray )
+	public override void OnCreateData( RowData row )
 	{
-		id = sArray.GetInt( 0 );
-		globalId = sArray.GetString( 1 );
-		androidBackStageId = sArray.GetString( 2 );
-		iOSTypeBackStageId = sArray.GetString( 3 );
+		id = row.GetInt( 0 );
+		globalId = row.GetString( 1 );
+		androidBackStageId = row.GetString( 2 );
+		iOSTypeBackStageId = row.GetString( 3 );
 	}
 }

@@ -3,18 +3,18 @@
 /// </summary>
 public class RowData
 {
-	string[] m_rows;
+	string[] m_cells;
 
-	public RowData( string[] array ) { m_rows = array; }
+	public RowData( string[] cells ) { m_cells = cells; }
 
-	public int GetLength() { return m_rows.Length; }
+	public int GetLength() { return m_cells.Length; }
 
 	public string GetString( int index )
 	{
 		if( !IsCorrectIndex( index ) )
 			return string.Empty;
 
-		return m_rows[index];
+		return m_cells[index];
 	}
 
 	/// <summary>
@@ -26,7 +26,7 @@ public class RowData
 			return 0;
 
 		int returnValue;
-		int.TryParse( m_rows[index], out returnValue );
+		int.TryParse( m_cells[index], out returnValue );
 		return returnValue;
 	}
 
@@ -39,9 +39,9 @@ public class RowData
 			return false;
 
 		bool returnValue;
-		bool.TryParse( m_rows[index], out returnValue );
+		bool.TryParse( m_cells[index], out returnValue );
 		return returnValue;
 	}
 
-	bool IsCorrectIndex( int index ) { return index < m_rows.Length && index >= 0; }
+	bool IsCorrectIndex( int index ) { return index < m_cells.Length && index >= 0; }
 }
