@@ -39,13 +39,13 @@ public class ResourceManager
 	/// </summary>
 	public string LoadDataString(string filePath)
 	{
-		string text = Path.Combine(ResourceRootPath, filePath);
-		string empty = string.Empty;
-		if (File.Exists(text))
+		string fullPath = Path.Combine(ResourceRootPath, filePath);
+		string content = string.Empty;
+		if (File.Exists(fullPath))
 		{
-			using (StreamReader streamReader = new StreamReader(text, System.Text.Encoding.UTF8))
+			using (StreamReader streamReader = new StreamReader(fullPath, System.Text.Encoding.UTF8))
 			{
-				empty = streamReader.ReadToEnd();
+				content = streamReader.ReadToEnd();
 			}
 		}
 		else
@@ -56,10 +56,10 @@ public class ResourceManager
 			TextAsset textAsset = Resources.Load(path) as TextAsset;
 			if (null != textAsset)
 			{
-				empty = textAsset.text;
+				content = textAsset.text;
 			}
 		}
-		return empty;
+		return content;
 	}
 
     public IEnumerator LoadDataToUnity(string filePath)
@@ -68,12 +68,12 @@ public class ResourceManager
         WWW www = new WWW(wFilePath);
         yield return www;
 
-        AssetBundle sb = www.assetBundle;
+        AssetBundle bundle = www.assetBundle;
         // A failed load has no bundle. The loaded assets stay in memory after the bundle is unloaded.
-        if (null != sb)
+        if (null != bundle)
         {
-            sb.LoadAll();
-            sb.Unload(false);
+            bundle.LoadAll();
+            bundle.Unload(false);
         }
         www.Dispose();
     }
@@ -89,7 +89,7 @@ public class ResourceManager
 		// the first worker finishes is not caught by this check.
 		if (cacheTextureByteMap.TryGetCacheElement(subPath, out element))
 		{
-			Debug.LogWarning((object)string.Format("PreLoad file already exist. subPath:{0} ", subPath));
+			Debug.LogWarning(string.Format("PreLoad file already exist. subPath:{0} ", subPath));
 			return;
 		}
 		ThreadPool.QueueUserWorkItem(LoadTex, subPath);
@@ -101,14 +101,14 @@ public class ResourceManager
 	/// </summary>
 	private void LoadTex(object obj)
 	{
-		string text = (string)obj;
-		if (!m_fileTaker.IsFileExists(text))
+		string subPath = (string)obj;
+		if (!m_fileTaker.IsFileExists(subPath))
 		{
-			Debug.LogError((object)string.Format("PreLoad file fail. subPath:{0} ", text));
+			Debug.LogError(string.Format("PreLoad file fail. subPath:{0} ", subPath));
 			return;
 		}
-		byte[] bytes = m_fileTaker.GetBytes(text);
-		cacheTextureByteMap.AddCacheElement(text, new ByteCacheElement
+		byte[] bytes = m_fileTaker.GetBytes(subPath);
+		cacheTextureByteMap.AddCacheElement(subPath, new ByteCacheElement
 		{
 			bytes = bytes
 		});
@@ -121,8 +121,7 @@ public class ResourceManager
 	/// </summary>
 	public Texture2D LoadTexture(string subPath, TextureFormat textureFormat = TextureFormat.RGBA4444)
 	{
-		Texture2D texture2D = null;
-		texture2D = Resources.Load(CutExtensionName(subPath)) as Texture2D;
+		Texture2D texture2D = Resources.Load(CutExtensionName(subPath)) as Texture2D;
 		if (null == texture2D)
 		{
 			CacheElement element = new CacheElement();
@@ -149,7 +148,7 @@ public class ResourceManager
 			}
 			else
 			{
-				Debug.Log((object)string.Format("LoadTexture file fail. subPath:{0} ", subPath));
+				Debug.Log(string.Format("LoadTexture file fail. subPath:{0} ", subPath));
 			}
 		}
 		return texture2D;
@@ -188,8 +187,7 @@ public class ResourceManager
 			}
 			ele.texture = www.texture;
 			cacheTextureMap.AddCacheElement(subPath, ele);
-			Texture2D mainTexture = www.texture;
-			act(mainTexture);
+			act(www.texture);
 			// The texture was already handed to the cache and to act before Dispose, so Dispose
 			// must stay after both.
 			www.Dispose();
@@ -210,8 +208,7 @@ public class ResourceManager
 
 	private string ToPlatformPath(string path)
 	{
-		string text = path;
-		return text;
+		return path;
 	}
 
 	/// <summary>
@@ -220,13 +217,11 @@ public class ResourceManager
 	/// </summary>
 	private string CutExtensionName(string path)
 	{
-		string result = path;
-		int num = path.LastIndexOf(".");
-		if (num < 0)
+		int dotIndex = path.LastIndexOf(".");
+		if (dotIndex < 0)
 		{
-			return result;
+			return path;
 		}
-		result = path.Remove(num);
-		return result;
+		return path.Remove(dotIndex);
 	}
 }
