@@ -76,12 +76,12 @@ public class SoundManager : MonoBehaviour
 			myMusicBG.clip = myBG[3];
 			break;
 		default:
-			Debug.Log((object)"ShortMusicSwitch : None");
+			Debug.Log("ShortMusicSwitch : None");
 			break;
 		}
 		// With an unknown name the clip is left unchanged, so a previously set clip restarts from
 		// the start.
-		if ((bool)myMusicBG.clip)
+		if (myMusicBG.clip)
 		{
 			myMusicBG.volume = volumeScale;
 			myMusicBG.time = 0f;
@@ -110,10 +110,10 @@ public class SoundManager : MonoBehaviour
 			myMusicShort.clip = myShort[2];
 			break;
 		default:
-			Debug.Log((object)"ShortMusicSwitch : None");
+			Debug.Log("ShortMusicSwitch : None");
 			break;
 		}
-		if ((bool)myMusicShort.clip)
+		if (myMusicShort.clip)
 		{
 			myMusicShort.volume = volumeScale;
 			myMusicShort.time = 0f;
@@ -167,16 +167,16 @@ public class SoundManager : MonoBehaviour
 		// Plays clip 19 at 70% volume, plus one of clips 22 to 25, each with about a 25% chance.
 		case "1013_Hero_Attack":
 			PlaySoundShots(mySystem[19], 0.7f * volumeScale, 0f);
-			int a = Random.Range(0, 100);
-			if (a < 25)
+			int attackRoll = Random.Range(0, 100);
+			if (attackRoll < 25)
 			{
 				PlaySoundShots(mySystem[22], volumeScale, 0f);
 			}
-			else if (a < 50)
+			else if (attackRoll < 50)
 			{
 				PlaySoundShots(mySystem[23], volumeScale, 0f);
 			}
-			else if (a < 75)
+			else if (attackRoll < 75)
 			{
 				PlaySoundShots(mySystem[24], volumeScale, 0f);
 			}
@@ -188,8 +188,8 @@ public class SoundManager : MonoBehaviour
 		// Plays clip 19 at full volume, plus clip 20 or clip 21, each with a 50% chance.
 		case "1014_Hero_Critical":
 			PlaySoundShots(mySystem[19], volumeScale, 0f);
-			int b = Random.Range(0, 100);
-			if (b < 50)
+			int criticalRoll = Random.Range(0, 100);
+			if (criticalRoll < 50)
 			{
 				PlaySoundShots(mySystem[20], volumeScale, 0f);
 			}
@@ -219,12 +219,12 @@ public class SoundManager : MonoBehaviour
 		case "1027_Pow":
 		{
 			// Range(0,100) returns 0 to 99, so the shares are 33%, 33% and 34%.
-			int num = Random.Range(0, 100);
-			if (num < 33)
+			int powRoll = Random.Range(0, 100);
+			if (powRoll < 33)
 			{
 				PlaySoundShots(mySystem[27], volumeScale, 0f);
 			}
-			else if (num < 66)
+			else if (powRoll < 66)
 			{
 				PlaySoundShots(mySystem[28], volumeScale, 0f);
 			}
@@ -236,8 +236,8 @@ public class SoundManager : MonoBehaviour
 		}
 		case "1028_BossAttack":
 		{
-			int num2 = Random.Range(0, 100);
-			if (num2 < 50)
+			int bossAttackRoll = Random.Range(0, 100);
+			if (bossAttackRoll < 50)
 			{
 				PlaySoundShots(mySystem[20], volumeScale, 0f);
 			}
@@ -249,16 +249,16 @@ public class SoundManager : MonoBehaviour
 		}
 		case "1029_MonAttack":
 		{
-			int num3 = Random.Range(0, 100);
-			if (num3 < 25)
+			int monsterAttackRoll = Random.Range(0, 100);
+			if (monsterAttackRoll < 25)
 			{
 				PlaySoundShots(mySystem[22], volumeScale, 0f);
 			}
-			else if (num3 < 50)
+			else if (monsterAttackRoll < 50)
 			{
 				PlaySoundShots(mySystem[23], volumeScale, 0f);
 			}
-			else if (num3 < 75)
+			else if (monsterAttackRoll < 75)
 			{
 				PlaySoundShots(mySystem[24], volumeScale, 0f);
 			}
@@ -282,7 +282,7 @@ public class SoundManager : MonoBehaviour
 			PlaySoundShots(mySystem[34], volumeScale, 0f);
 			break;
 		default:
-			Debug.Log((object)"SystemSoundSwitch : None");
+			Debug.Log("SystemSoundSwitch : None");
 			break;
 		}
 	}
@@ -442,7 +442,7 @@ public class SoundManager : MonoBehaviour
 		// The default label can sit anywhere among the cases; it still only handles names that
 		// match none of them.
 		default:
-			Debug.Log((object)"EffectSoundSwitch : None");
+			Debug.Log("EffectSoundSwitch : None");
 			break;
 		case "1550_FlipPage":
 			PlaySoundShots(myEffect[50], volumeScale, 0f);
@@ -459,16 +459,16 @@ public class SoundManager : MonoBehaviour
 		case "1555_ThiefHurt":
 		{
 			// Picks one of clips 55 to 58 with equal odds.
-			int num = Random.Range(0, 100);
-			if (num < 25)
+			int hurtRoll = Random.Range(0, 100);
+			if (hurtRoll < 25)
 			{
 				PlaySoundShots(myEffect[55], volumeScale, 0f);
 			}
-			else if (num < 50)
+			else if (hurtRoll < 50)
 			{
 				PlaySoundShots(myEffect[56], volumeScale, 0f);
 			}
-			else if (num < 75)
+			else if (hurtRoll < 75)
 			{
 				PlaySoundShots(myEffect[57], volumeScale, 0f);
 			}
