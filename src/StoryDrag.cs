@@ -32,13 +32,13 @@ public class StoryDrag : MonoBehaviour
 	{
 		if (this.m_bpress)
 		{
-			this.myDialogContainer.transform.localPosition += new Vector3(0f, (float)((int)(((float)Input.mousePosition.y - (float)this.tmpY) * this.fScale)), 0f);
+			this.myDialogContainer.transform.localPosition += new Vector3(0f, (int)((Input.mousePosition.y - this.tmpY) * this.fScale), 0f);
 			this.tmpY = (int)Input.mousePosition.y;
 			// Range is -460 (newest line) up to -460 + 210 for each earlier line; with 3 lines the
 			// top is -40.
 			if (this.myDialogContainer.transform.localPosition.y > -460 + (this.myStory.indexOfDialog - 1) * 210)
 			{
-				this.myDialogContainer.transform.localPosition = new Vector3(0f, (float)(-460 + (this.myStory.indexOfDialog - 1) * 210), 0f);
+				this.myDialogContainer.transform.localPosition = new Vector3(0f, -460 + (this.myStory.indexOfDialog - 1) * 210, 0f);
 			}
 			else if (this.myDialogContainer.transform.localPosition.y < -460f)
 			{
