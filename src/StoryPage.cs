@@ -96,9 +96,8 @@ public class StoryPage : MonoBehaviour
 
 	public void OnPageSliderChanged()
 	{
-		int max = m_maxPaperCount;
 		// Slider value 0..1 maps to the nearest page; with 20 pages, 0.52 gives page 10.
-		int nextPaper = (int)Math.Round(pageSlider.value * max);
+		int nextPaper = (int)Math.Round(pageSlider.value * m_maxPaperCount);
 
 		if (m_currentPaper != nextPaper)
 		{
@@ -114,11 +113,11 @@ public class StoryPage : MonoBehaviour
 	{
 		// Brightness never drops below 12.5%: slider 0 gives 0.125 and slider 1 gives 1.0.
 		float lightPercent = 0.125f;
-		float value = lightSlider.value * (1 - lightPercent) + lightPercent;
+		float brightness = lightSlider.value * (1 - lightPercent) + lightPercent;
 		List<PictrueContent> children = dragViewControl.GetChildren<PictrueContent>();
 		for (int i = 0; i < children.Count; i++)
 		{
-			children[i].SetColorRGB(value);
+			children[i].SetColorRGB(brightness);
 		}
 	}
 
