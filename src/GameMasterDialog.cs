@@ -17,10 +17,10 @@ public class GameMasterDialog : MonoBehaviour {
 	
 	public void OnClickAddMoney()
 	{
-		int value = 0;
-		// Unparsable input leaves value at 0, so nothing is added.
-		int.TryParse(goldNumberInput.value,out value);
-		DataManager.playerInfo.AddGold(value);
+		int gold = 0;
+		// Unparsable input leaves gold at 0, so nothing is added.
+		int.TryParse(goldNumberInput.value,out gold);
+		DataManager.playerInfo.AddGold(gold);
 		commonPanel.Refresh();
 	}
 	

@@ -8,8 +8,8 @@ public static class HeroLiteReader {
     public static int totalHero=0;
     
 	public static void ReadData(){
-        TextAsset files=(TextAsset)Resources.Load("GameData/Hero_Lite",typeof(TextAsset));
-        string[] lines=files.text.Split(new char[]{'\n'});
+        TextAsset textAsset=(TextAsset)Resources.Load("GameData/Hero_Lite",typeof(TextAsset));
+        string[] lines=textAsset.text.Split(new char[]{'\n'});
 
         char[] split=new char[]{'\t'};
         
