@@ -7,22 +7,22 @@ public class TextAssetData : AssetData
 	/// </summary>
 	string[] texts = new string[4];
 
-	public override void OnCreateData( RowData sArray )
+	public override void OnCreateData( RowData row )
 	{
-		id = sArray.GetInt( 0 );
+		id = row.GetInt( 0 );
 
 		for( int index = 0; index < texts.Length; index++ )
 		{
-			AddArrayToText( index, sArray );
+			AddArrayToText( index, row );
 		}
 	}
 
-	void AddArrayToText( int index, RowData sArray )
+	void AddArrayToText( int index, RowData row )
 	{
 		// Columns past the row end stay null; GetText turns null into empty.
-		if( sArray.GetLength() > index + 1 && index >= 0 )
+		if( row.GetLength() > index + 1 && index >= 0 )
 		{
-			texts[index] = sArray.GetString( index + 1 );
+			texts[index] = row.GetString( index + 1 );
 		}
 	}
 
