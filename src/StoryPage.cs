@@ -112,7 +112,7 @@ public class StoryPage : MonoBehaviour
 	public void OnLightSliderChanged()
 	{
 		// Brightness never drops below 12.5%: slider 0 gives 0.125 and slider 1 gives 1.0.
-		float lightPercent = 0.125f;
+		float lightPercent = GameDefine.LowestComicLight;
 		float brightness = lightSlider.value * (1 - lightPercent) + lightPercent;
 		List<PictrueContent> children = dragViewControl.GetChildren<PictrueContent>();
 		for (int i = 0; i < children.Count; i++)
